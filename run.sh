@@ -8,7 +8,10 @@ exe=$root/bin/$name.exe
 [ -f "$exe" ] || { echo "$name is not built (yet): build FrontEnd.sln first, or its part is not in the build"; exit 1; }
 run=$root/run
 export MONO_IOMAP=all MONO_REGISTRY_PATH=$run/registry HOME=$run/home
-mkdir -p "$MONO_REGISTRY_PATH" "$HOME"
+if [ ! -d "$MONO_REGISTRY_PATH" ]; then
+	mkdir -p "$MONO_REGISTRY_PATH" "$HOME"
+	"$root/stubs/install.sh" "$root/bin"    # a new run/ folder: what the setup program writes
+fi
 xvfb=""
 if [ -z "${DISPLAY:-}" ]; then
 	n=99; while [ -e /tmp/.X$n-lock ]; do n=$((n+1)); done

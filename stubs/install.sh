@@ -1,0 +1,32 @@
+#!/usr/bin/env bash
+# Stand-in for the product's setup program (which is not part of this code): writes into the Mono registry of
+# MONO_REGISTRY_PATH and the HOME of the caller what the setup writes on Windows: the service's registration
+# (ImagePath), the updater's values, and the stand-in servers' TLS certificate with its trust.
+# Usage: MONO_REGISTRY_PATH=... HOME=... stubs/install.sh BINDIR
+set -eu
+bin=$(cd "${1:?usage: install.sh BINDIR}" && pwd)
+: "${MONO_REGISTRY_PATH:?}" "${HOME:?}"
+EDI_PORT=${EDI_PORT:-8443}
+UPDATE_PORT=${UPDATE_PORT:-8444}
+
+# Registry: one C# line per key through Mono's csharp shell, so Mono writes its own registry format.
+reg() { # reg KEY NAME VALUE [NAME VALUE ...]
+	local key=$1; shift; local code="var k=Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\"$key\");"
+	while [ $# -ge 2 ]; do code="$code k.SetValue(\"$1\", @\"$2\");"; shift 2; done
+	csharp -e "$code k.Close();"
+}
+reg 'SYSTEM\CurrentControlSet\Services\MELRENEXConnectorService' ImagePath "$bin/MELRENEXConnectorService.exe"
+
+# TLS: one self-signed certificate for localhost, served by Mono's HttpListener on each stand-in's port and
+# trusted by Mono in this HOME.
+tls=$HOME/.config/.mono/httplistener
+mkdir -p "$tls"
+if [ ! -f "$tls/localhost.pem" ]; then
+	openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=localhost -addext subjectAltName=DNS:localhost \
+		-keyout "$tls/localhost.key" -out "$tls/localhost.pem" 2>/dev/null
+	cert-sync --quiet --user "$tls/localhost.pem" >/dev/null
+fi
+for port in $EDI_PORT $UPDATE_PORT; do
+	openssl x509 -in "$tls/localhost.pem" -outform DER -out "$tls/$port.cer"
+	openssl rsa -in "$tls/localhost.key" -outform PVK -pvk-none -out "$tls/$port.pvk" 2>/dev/null
+done
