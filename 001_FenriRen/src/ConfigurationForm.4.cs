@@ -6,7 +6,6 @@ using System.Data;
 using System.Xml.Serialization;
 
 using TalbeNix;
-using ListViewEx;
 
 namespace FenriRen
 {

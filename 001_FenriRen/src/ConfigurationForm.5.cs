@@ -6,7 +6,6 @@ using System.ServiceProcess;
 using System.Security.Cryptography;
 using Microsoft.Win32;
 using TalbeNix;
-using TalbeNix.Database;
 
 
 namespace FenriRen {

@@ -1295,10 +1295,10 @@ namespace FenriRen
 						
 					foreach(string s in directories)
 					{
-						// Guards Substring when the path ends with a backslash.
-						if(s.Length > s.LastIndexOf("\\"))
+						// Guards Substring when the path ends with a separator.
+						if(s.Length > s.LastIndexOf(System.IO.Path.DirectorySeparatorChar))
 						{
-							string cul = s.Substring(s.LastIndexOf("\\")+1);
+							string cul = s.Substring(s.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1);
 							try
 							{
 								System.Globalization.CultureInfo ci = new System.Globalization.CultureInfo(cul);
