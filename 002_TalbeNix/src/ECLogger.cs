@@ -29,6 +29,8 @@ namespace TalbeNix
     /// severe.
     /// </summary>
     public static Hashtable logLevels;
+    public const string WARNING = "WARNING";
+    public const string DEBUG = "DEBUG";
 
     public static string logger_errorsPath;
     public static string logger_errorsFilePrefix;
@@ -799,7 +801,7 @@ namespace TalbeNix
     /// <summary>
     /// Uses the current ci for the main file.
     /// </summary>
-    public static bool logErrors(string level, string obj, string key, string[] tab)
+    public static bool logErrors(string level, string obj, string key, params string[] tab)
     { return logErrors(level, obj, key, ci, tab); }
         
     /// <summary>
@@ -1177,7 +1179,7 @@ namespace TalbeNix
       }
     }
     
-    public static bool logClient(string level, string obj, string key, string[] tab)
+    public static bool logClient(string level, string obj, string key, params string[] tab)
     { return logClient(level, obj, key, ci, tab); }
         
     /// <summary>

@@ -361,6 +361,48 @@ namespace TalbeNix
 			}
 		}
 		/// <summary>
+		/// If am_I_server is true, stops the Worker and Starter threads and sets the state
+		/// "Interrupted", else pauses the Windows service
+		/// </summary>
+		/// <returns>true when success, false when fail</returns>
+		public bool stopWorker()
+		{
+			if (SharedData.am_I_server)
+			{
+				lock (typeof(ECLogger))
+					ECLogger.logErrors("DEBUG", "ECMain.stopWorker", "ECLogger.Error.log.ECMain5", null);
+				try{
+					if (starterThread != null) starterThread.Abort();
+					if (workerThread != null) workerThread.Abort();
+					starterThread = null;
+					workerThread = null;
+					worker = null;
+				}
+				catch(Exception e){
+					lock (typeof(ECLogger))
+					{
+						ECLogger.logErrors("ERROR", "ECMain.stopWorker", "ECLogger.Error.log.ECMain6", null);
+						ECLogger.logErrors("DEBUG", "ECMain.stopWorker", "ECLogger.Error.log.ECMain4", e.Message,e.StackTrace);
+					}
+					return false;
+				}
+				SharedData.actualState = SharedData.stateSuspended;
+				return true;
+			}
+			else
+			{
+				try
+				{
+					ECODservice.Pause();
+				}
+				catch (Exception)
+				{
+					return false;
+				}
+				return true;
+			}
+		}
+		/// <summary>
 		/// starts a DelegateServer
 		/// </summary>
 		public bool startTCPListner()

@@ -1,4 +1,3 @@
-using ECLogger;
 using Microsoft.Win32;
 using System;
 using System.Collections;
@@ -222,7 +221,7 @@ namespace TalbeNix
             }
             catch (Exception)
             {
-                lock (typeof(ECLogger.ECLogger)) ECLogger.ECLogger.logErrors("ERROR", "WorkerConfig.getValue", "ECLogger.Client.log.SharedData1", new string[1] { path });
+                lock (typeof(ECLogger)) ECLogger.logErrors("ERROR", "WorkerConfig.getValue", "ECLogger.Client.log.SharedData1", new string[1] { path });
                 // Failure to open a required key marks the whole parameter load as erroneous; the
                 // optional reader below does not set this flag.
                 parametersErrors = true;
@@ -241,19 +240,19 @@ namespace TalbeNix
                 // effect.
                 if (ret == null)
                 {
-                    lock (typeof(ECLogger.ECLogger)) ECLogger.ECLogger.logErrors("ERROR", "WorkerConfig.getValue", "ECLogger.Client.log.SharedData2", new string[2] { path, key });
+                    lock (typeof(ECLogger)) ECLogger.logErrors("ERROR", "WorkerConfig.getValue", "ECLogger.Client.log.SharedData2", new string[2] { path, key });
                     parametersErrors = true;
                     return false;
                 }
                 else
                 {
-                    lock (typeof(ECLogger.ECLogger)) ECLogger.ECLogger.logErrors("INFO", "WorkerConfig.getValue", "ECLogger.Error.log.SharedData1", new string[3] { path, key, ret.ToString() });
+                    lock (typeof(ECLogger)) ECLogger.logErrors("INFO", "WorkerConfig.getValue", "ECLogger.Error.log.SharedData1", new string[3] { path, key, ret.ToString() });
                     return true;
                 }
             }
             catch (Exception)
             {
-                lock (typeof(ECLogger.ECLogger)) ECLogger.ECLogger.logErrors("ERROR", "WorkerConfig.getValue", "ECLogger.Client.log.SharedData2", new string[2] { path, key });
+                lock (typeof(ECLogger)) ECLogger.logErrors("ERROR", "WorkerConfig.getValue", "ECLogger.Client.log.SharedData2", new string[2] { path, key });
                 parametersErrors = true;
                 return false;
             }
@@ -281,7 +280,7 @@ namespace TalbeNix
             }
             catch (Exception)
             {
-                lock (typeof(ECLogger.ECLogger)) ECLogger.ECLogger.logErrors("WARNING", "WorkerConfig.getNotNeededValue", "ECLogger.Client.log.SharedData1", new string[1] { path });
+                lock (typeof(ECLogger)) ECLogger.logErrors("WARNING", "WorkerConfig.getNotNeededValue", "ECLogger.Client.log.SharedData1", new string[1] { path });
                 subReg = null;
                 return false;
             }
@@ -294,12 +293,12 @@ namespace TalbeNix
 
                 if (ret == null)
                 {
-                    lock (typeof(ECLogger.ECLogger)) ECLogger.ECLogger.logErrors("WARNING", "WorkerConfig.getNotNeededValue", "ECLogger.Client.log.SharedData2", new string[2] { path, key });
+                    lock (typeof(ECLogger)) ECLogger.logErrors("WARNING", "WorkerConfig.getNotNeededValue", "ECLogger.Client.log.SharedData2", new string[2] { path, key });
                     return false;
                 }
                 else
                 {
-                    lock (typeof(ECLogger.ECLogger)) ECLogger.ECLogger.logErrors("INFO", "WorkerConfig.getNotNeededValue", "ECLogger.Error.log.SharedData1", new string[3] { path, key, ret.ToString() });
+                    lock (typeof(ECLogger)) ECLogger.logErrors("INFO", "WorkerConfig.getNotNeededValue", "ECLogger.Error.log.SharedData1", new string[3] { path, key, ret.ToString() });
                 }
 
                 // The "___" marker means "deliberately empty": it is returned as null with false,
@@ -313,7 +312,7 @@ namespace TalbeNix
             }
             catch (Exception)
             {
-                lock (typeof(ECLogger.ECLogger)) ECLogger.ECLogger.logErrors("WARNING", "WorkerConfig.getNotNeededValue", "ECLogger.Client.log.SharedData2", new string[2] { path, key });
+                lock (typeof(ECLogger)) ECLogger.logErrors("WARNING", "WorkerConfig.getNotNeededValue", "ECLogger.Client.log.SharedData2", new string[2] { path, key });
                 if (ret != null && ret.Equals(WorkerConfig.EMPTY_STRING))
                     ret = null;
                 subReg = null;
@@ -465,18 +464,18 @@ namespace TalbeNix
             }
             catch (System.Security.SecurityException s)
             {
-                lock (typeof(ECLogger.ECLogger))
+                lock (typeof(ECLogger))
                 {
-                    ECLogger.ECLogger.logErrors("ERROR", "WorkerConfig.readSchedulerData", "ECLogger.Error.log.SharedData2", new string[1] { s.Message });
-                    ECLogger.ECLogger.logErrors("ERROR", "WorkerConfig.readSchedulerData", "ECLogger.Error.log.SharedData3", new string[2] { s.Message, s.StackTrace });
+                    ECLogger.logErrors("ERROR", "WorkerConfig.readSchedulerData", "ECLogger.Error.log.SharedData2", new string[1] { s.Message });
+                    ECLogger.logErrors("ERROR", "WorkerConfig.readSchedulerData", "ECLogger.Error.log.SharedData3", new string[2] { s.Message, s.StackTrace });
                 }
             }
             catch (Exception e)
             {
-                lock (typeof(ECLogger.ECLogger))
+                lock (typeof(ECLogger))
                 {
-                    ECLogger.ECLogger.logErrors("ERROR", "WorkerConfig.readSchedulerData", "ECLogger.Error.log.SharedData4", new string[1] { e.Message });
-                    ECLogger.ECLogger.logErrors("ERROR", "WorkerConfig.readSchedulerData", "ECLogger.Error.log.SharedData3", new string[2] { e.Message, e.StackTrace });
+                    ECLogger.logErrors("ERROR", "WorkerConfig.readSchedulerData", "ECLogger.Error.log.SharedData4", new string[1] { e.Message });
+                    ECLogger.logErrors("ERROR", "WorkerConfig.readSchedulerData", "ECLogger.Error.log.SharedData3", new string[2] { e.Message, e.StackTrace });
                 }
                 // jeżeli nie znaleziono danych scheduler_active ... itd. w rejestrze, gdy był to index po jego obliczeniu, to nie nadpisuj nowymi danymi
                 string_ = null;
@@ -499,7 +498,7 @@ namespace TalbeNix
                 if (string_.Equals("interval") || string_.Equals("daily") || string_.Equals("timer"))
                     scheduler_runningMode = string_;
                 else
-                    lock (typeof(ECLogger.ECLogger)) ECLogger.ECLogger.logErrors("WARNING", "WorkerConfig.readSchedulerData", "ECLogger.Error.log.SharedData5", new string[1] { "MELRENEXConnector/scheduler/runningMode" });
+                    lock (typeof(ECLogger)) ECLogger.logErrors("WARNING", "WorkerConfig.readSchedulerData", "ECLogger.Error.log.SharedData5", new string[1] { "MELRENEXConnector/scheduler/runningMode" });
             }
 
             // If runningMode was never read successfully and no earlier value exists,
@@ -586,7 +585,7 @@ namespace TalbeNix
             }
             catch (Exception)
             {
-                lock (typeof(ECLogger.ECLogger)) ECLogger.ECLogger.logErrors("INFO", "WorkerConfig.readSchedulerData", "ECLogger.Client.log.SharedData6", null);
+                lock (typeof(ECLogger)) ECLogger.logErrors("INFO", "WorkerConfig.readSchedulerData", "ECLogger.Client.log.SharedData6", null);
             }
             return 0;
         }
@@ -598,9 +597,9 @@ namespace TalbeNix
         /// </summary>
         public static bool saveRelations(string[,] p_relations)
         {
-            lock (typeof(ECLogger.ECLogger))
+            lock (typeof(ECLogger))
             {
-                ECLogger.ECLogger.logErrors("DEBUG", "SharedData.saveParametersToConfig", "ECLogger.Client.log.SharedData20", null);
+                ECLogger.logErrors("DEBUG", "SharedData.saveParametersToConfig", "ECLogger.Client.log.SharedData20", null);
             }
             try
             {
@@ -711,10 +710,10 @@ namespace TalbeNix
             }
             catch (Exception e)
             {
-                lock (typeof(ECLogger.ECLogger))
+                lock (typeof(ECLogger))
                 {
-                    ECLogger.ECLogger.logErrors("ERROR", "WorkerConfig.saveRelations", "ECLogger.Client.log.SharedData22", new string[1] { e.Message });
-                    ECLogger.ECLogger.logErrors("DEBUG", "WorkerConfig.saveRelations", "ECLogger.Client.log.SharedData19", new string[2] { e.Message, e.StackTrace });
+                    ECLogger.logErrors("ERROR", "WorkerConfig.saveRelations", "ECLogger.Client.log.SharedData22", new string[1] { e.Message });
+                    ECLogger.logErrors("DEBUG", "WorkerConfig.saveRelations", "ECLogger.Client.log.SharedData19", new string[2] { e.Message, e.StackTrace });
                 }
                 return false;
             }

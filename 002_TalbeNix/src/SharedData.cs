@@ -678,6 +678,176 @@ namespace TalbeNix
 
         }
         /// <summary>
+        /// Starting values before readConfigFile: the tables and the lock object exist, the state
+        /// is "Starting", times of year 1900 mean "never", the port is the default one.
+        /// </summary>
+        public static void setDefaultValues()
+        {
+            if (monitor == null) monitor = new object();
+            relations = new Hashtable();
+            listOfRelIDs = null;
+            actualState = stateStarting;
+            lastState = stateStarting;
+            parametersErrors = false;
+            ZeroDate = new DateTime(1900, 1, 1);
+            lastRunningTime = ZeroDate;
+            lastRunningTimeWithSuccess = ZeroDate;
+            nextRunningTime = ZeroDate;
+            tcp_portNumber = default_tcp_portNumber;
+            timerConfig = new TimerConfig();
+        }
+
+        /// <summary>
+        /// Reads every setting that saveParametersToConfig and the installation write. Missing
+        /// required values are logged and set parametersErrors; optional ones keep their values.
+        /// Returns false when the settings key cannot be read.
+        /// </summary>
+        public static bool readConfigFile()
+        {
+            String tmp = null;
+            int val = 0;
+            bool yesno = false;
+
+            lock (typeof(ECLogger))
+            {
+                if (SharedData.am_I_server) ECLogger.logErrors("DEBUG", "SharedData.readConfigFile", "ECLogger.Client.log.SharedData3");
+                else ECLogger.logClient("DEBUG", "SharedData.readConfigFile", "ECLogger.Client.log.SharedData3");
+            }
+
+            try
+            {
+                reg = Registry.LocalMachine;
+                reg = reg.OpenSubKey("SOFTWARE\\DalneRix\\MELRENEXConnector2");
+
+                getValue(reg, "authorization", "EDIWebServiceURL", ref authorization_EDIWebServiceURL);
+                if (getNotNeededValue(reg, "authorization", "ID", ref tmp))
+                {
+                    authorization_loginID = decodePass(tmp);
+                    authorization_loginID_support = authorization_loginID;
+                }
+                if (getNotNeededValue(reg, "authorization", "pass", ref tmp)) authorization_pass = decodePass(tmp);
+                if (getNotNeededValue(reg, "authorization", "proxy_enabled", ref yesno)) authorization_proxy_enabled = yesno;
+                if (getNotNeededValue(reg, "authorization", "proxy_server", ref tmp)) authorization_proxy_server = tmp;
+                if (getNotNeededValue(reg, "authorization", "proxy_user", ref tmp)) authorization_proxy_user = tmp;
+                if (getNotNeededValue(reg, "authorization", "proxy_pass", ref tmp)) authorization_proxy_pass = decodePass(tmp);
+
+                // A time that cannot be read is left at -1, which getStatus shows as not specified.
+                getValue(reg, "scheduler", "active", ref scheduler_active);
+                getNotNeededValue(reg, "scheduler", "runningMode", ref scheduler_runningMode);
+                getNotNeededValue(reg, "scheduler", "runningTimeH", ref scheduler_runningTimeH);
+                getNotNeededValue(reg, "scheduler", "runningTimeM", ref scheduler_runningTimeM);
+
+                bool[] cbMin = new bool[6];
+                int[] tbMin = new int[6];
+                for (int i = 0; i < 6; i++)
+                {
+                    getNotNeededValue(reg, "scheduler", "CBMin" + (i + 1), ref cbMin[i]);
+                    getNotNeededValue(reg, "scheduler", "TBMin" + (i + 1), ref tbMin[i]);
+                }
+                int hFrom = 0, hTo = 23, hInterval = 1;
+                if (getNotNeededValue(reg, "scheduler", "hFrom", ref val)) hFrom = val;
+                if (getNotNeededValue(reg, "scheduler", "hTo", ref val)) hTo = val;
+                if (getNotNeededValue(reg, "scheduler", "hInterval", ref val)) hInterval = val;
+                timerConfig = new TimerConfig(hFrom, hTo, hInterval, cbMin[0], cbMin[1], cbMin[2], cbMin[3], cbMin[4], cbMin[5],
+                    tbMin[0], tbMin[1], tbMin[2], tbMin[3], tbMin[4], tbMin[5]);
+
+                getValue(reg, "relations", "basePath", ref relations_basePath);
+                RegistryKey listReg = reg.OpenSubKey("relations\\list");
+                if (listReg != null)
+                {
+                    // Per relation id the table holds "<id>" (folder), "<id>_is_blocked",
+                    // "<id>_encoding", "<id>_Endline" and "<id>_is_active", all as text.
+                    string[] names = { "folder", "is_blocked", "encoding", "_Endline", "is_active" };
+                    string[] suffixes = { "", "_is_blocked", "_encoding", "_Endline", "_is_active" };
+                    string[] ids = listReg.GetSubKeyNames();
+                    listReg.Close();
+                    lock (relations)
+                    {
+                        foreach (string id in ids)
+                            for (int i = 0; i < names.Length; i++)
+                                if (getNotNeededValue(reg, "relations\\list\\" + id, names[i], ref tmp))
+                                    relations[id + suffixes[i]] = tmp;
+                    }
+                    listOfRelIDs = ids;
+                }
+
+                if (getValue(reg, null, "statusesCount", ref val)) statusesCount = val;
+                if (getValue(reg, null, "maxStatusesAge", ref val)) maxStatusesAge = val;
+                if (getValue(reg, null, "documentsDeleteAge", ref val)) documentsDeleteAge = val;
+                if (getValue(reg, null, "StatusesRefreshDays", ref val))
+                    GetStatusesFromDays = Math.Min(Math.Max(val, GetStatusesFromDaysMin), GetStatusesFromDaysMax);
+                if (getNotNeededValue(reg, null, "GenerateStats", ref val)) generate_stats = val;
+                if (getNotNeededValue(reg, null, "DeleteStatsAfter", ref val)) DeleteAdditionaStatusesDays = val;
+                if (getValue(reg, null, "fileNameFormat", ref val)) fileNameFormat = val;
+                if (getValue(reg, null, "itemsVisibleCount", ref val)) itemsVisibleCount = val;
+                if (getValue(reg, null, "tcp_portNumber", ref val))
+                    tcp_portNumber = (val < min_tcp_portNumber || val > max_tcp_portNumber) ? default_tcp_portNumber : val;
+                if (getValue(reg, null, "serviceTimeout", ref val)) ServiceTimeout = val;
+                getNotNeededValue(reg, null, "licenceFile", ref licenceFile);
+                if (getNotNeededValue(reg, null, "lastRunningTime", ref tmp))
+                    DateTime.TryParseExact(tmp, "yyyy-MM-dd HH:mm:ss", System.Globalization.DateTimeFormatInfo.InvariantInfo,
+                        System.Globalization.DateTimeStyles.None, out lastRunningTimeWithSuccess);
+                if (lastRunningTimeWithSuccess == DateTime.MinValue) lastRunningTimeWithSuccess = ZeroDate;
+
+                // The errors log settings, buffering and sizes are read by ECLogger.readConfigFile.
+                if (getValue(reg, "logger", "activitiesPath", ref tmp)) ECLogger.logger_activityPath = tmp;
+                if (getValue(reg, "logger", "activitiesFilePrefix", ref tmp)) ECLogger.logger_activityFilePrefix = tmp;
+                if (getValue(reg, "logger", "activitiesLevel", ref tmp) && ECLogger.logLevels.ContainsKey(tmp)) ECLogger.logger_activityLevel = tmp;
+                if (getValue(reg, "logger", "clientPath", ref tmp)) ECLogger.logger_clientPath = tmp;
+                if (getValue(reg, "logger", "clientFilePrefix", ref tmp)) ECLogger.logger_clientFilePrefix = tmp;
+                if (getValue(reg, "logger", "clientLevel", ref tmp) && ECLogger.logLevels.ContainsKey(tmp)) ECLogger.logger_clientLevel = tmp;
+
+                if (getNotNeededValue(reg, "logger\\mailalerts", "enabled", ref yesno)) ECLogger.logger_mailalerts_enabled = yesno;
+                if (getNotNeededValue(reg, "logger\\mailalerts", "smtpserver", ref tmp)) ECLogger.logger_mailalerts_smtpserver = tmp;
+                if (getNotNeededValue(reg, "logger\\mailalerts", "from", ref tmp)) ECLogger.logger_mailalerts_from = tmp;
+                if (getNotNeededValue(reg, "logger\\mailalerts", "to", ref tmp)) ECLogger.logger_mailalerts_to = tmp;
+                if (getNotNeededValue(reg, "logger\\mailalerts", "level", ref tmp) && ECLogger.logLevels.ContainsKey(tmp)) ECLogger.logger_mailalerts_level = tmp;
+
+                reg.Close();
+                paramsRead = true;
+                return true;
+            }
+            catch (Exception e)
+            {
+                lock (typeof(ECLogger))
+                {
+                    if (SharedData.am_I_server)
+                    {
+                        ECLogger.logErrors("ERROR", "SharedData.readConfigFile", "ECLogger.Client.log.SharedData4", e.Message);
+                        ECLogger.logErrors("DEBUG", "SharedData.readConfigFile", "ECLogger.Client.log.SharedData19", e.Message, e.StackTrace);
+                    }
+                    else
+                    {
+                        ECLogger.logClient("ERROR", "SharedData.readConfigFile", "ECLogger.Client.log.SharedData4", e.Message);
+                        ECLogger.logClient("DEBUG", "SharedData.readConfigFile", "ECLogger.Client.log.SharedData19", e.Message, e.StackTrace);
+                    }
+                }
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Called in the service when the panel has saved new settings: reads them again and lets
+        /// the scheduler recompute its times.
+        /// </summary>
+        public static bool readParamsService()
+        {
+            lock (typeof(ECLogger))
+            {
+                ECLogger.logErrors("INFO", "SharedData.readParamsService", "ECLogger.Error.log.SharedData6");
+            }
+            ECLogger.readConfigFile();
+            bool result = readConfigFile();
+            scheduler_changedSettings = true;
+            return result;
+        }
+
+        public static byte[] convertToByteArray(string text)
+        {
+            return System.Text.Encoding.ASCII.GetBytes(text);
+        }
+
+        /// <summary>
         /// Always returns null. Callers that treat null as "licence accepted" get that answer
         /// without any check.
         /// </summary>

@@ -7,7 +7,6 @@ using System.Web.Services.Protocols;
 using System.Resources;
 using System.Threading;
 using System.Globalization;
-using ECLogger;
 using System.Collections;
 
 namespace TalbeNix
@@ -30,17 +29,17 @@ namespace TalbeNix
 		{
 			string metodaNazwa = "XMLProcessing.getRelationsTable";
 
-			lock(typeof(ECLogger.ECLogger))
+			lock(typeof(ECLogger))
 			{
-				ECLogger.ECLogger.logActivities("DEBUG", metodaNazwa, "ECLogger.Activities.log.XMLProcessing1", new string[] { fileName });
+				ECLogger.logActivities("DEBUG", metodaNazwa, "ECLogger.Activities.log.XMLProcessing1", new string[] { fileName });
 			}
 
 			string[,] getRelationsTable = null;
 			if(fileName==null || fileName.Length==0)
 			{
-				lock(typeof(ECLogger.ECLogger))
+				lock(typeof(ECLogger))
 				{
-					ECLogger.ECLogger.logActivities("ERROR", metodaNazwa, "ECLogger.Activities.log.XMLProcessing2", null);
+					ECLogger.logActivities("ERROR", metodaNazwa, "ECLogger.Activities.log.XMLProcessing2", null);
 				}
 				getRelationsTable = null;
 				return null;
@@ -49,9 +48,9 @@ namespace TalbeNix
 			{
 				if(!File.Exists(fileName))
 				{
-					lock(typeof(ECLogger.ECLogger))
+					lock(typeof(ECLogger))
 					{
-						ECLogger.ECLogger.logActivities("WARNING", metodaNazwa, "ECLogger.Activities.log.XMLProcessing3", new string[] { fileName });
+						ECLogger.logActivities("WARNING", metodaNazwa, "ECLogger.Activities.log.XMLProcessing3", new string[] { fileName });
 					}
 					getRelationsTable = null;
 					return null;
@@ -66,10 +65,10 @@ namespace TalbeNix
 					}
 					catch(System.Xml.XmlException ex)
 					{
-						lock(typeof(ECLogger.ECLogger))
+						lock(typeof(ECLogger))
 						{
-							ECLogger.ECLogger.logActivities("ERROR", metodaNazwa, "ECLogger.Activities.log.XMLProcessing4", new string[] {fileName});
-							ECLogger.ECLogger.logActivities("DEBUG", metodaNazwa, "ECLogger.Activities.log.XMLProcessing5", new string[] {ex.Message, ex.StackTrace});
+							ECLogger.logActivities("ERROR", metodaNazwa, "ECLogger.Activities.log.XMLProcessing4", new string[] {fileName});
+							ECLogger.logActivities("DEBUG", metodaNazwa, "ECLogger.Activities.log.XMLProcessing5", new string[] {ex.Message, ex.StackTrace});
 						}
 						getRelationsTable = null;
 						return null;
@@ -78,7 +77,7 @@ namespace TalbeNix
 					try
 					{
 						XmlNodeList items = xmlDoc.SelectNodes("/relation-response/relation");
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", metodaNazwa, "ECLogger.Activities.log.XMLProcessing6", new string[] {items.Count.ToString()}); }
+						lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", metodaNazwa, "ECLogger.Activities.log.XMLProcessing6", new string[] {items.Count.ToString()}); }
 						getRelationsTable = new string[items.Count,14];
 						int i = 0;
 						// WorkerConfig.relations is locked for the whole loop, so all the lookups
@@ -143,20 +142,20 @@ namespace TalbeNix
 								{
 									getRelationsTable[i,13] = "0";
 								}
-								lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", metodaNazwa, "ECLogger.Activities.log.XMLProcessing7", new string[]{getRelationsTable[i,0],getRelationsTable[i,1]}); }
+								lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", metodaNazwa, "ECLogger.Activities.log.XMLProcessing7", new string[]{getRelationsTable[i,0],getRelationsTable[i,1]}); }
 								i++;
 							}
 						}
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", metodaNazwa, "ECLogger.Activities.log.XMLProcessing8", new string[] { fileName }); }
+						lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", metodaNazwa, "ECLogger.Activities.log.XMLProcessing8", new string[] { fileName }); }
 						xmlDoc = null;
 						return getRelationsTable;
 					}
 					catch(Exception ex)
 					{
-						lock(typeof(ECLogger.ECLogger))
+						lock(typeof(ECLogger))
 						{
-							ECLogger.ECLogger.logActivities("WARNING", metodaNazwa, "ECLogger.Activities.log.XMLProcessing9", new string[] {fileName});
-							ECLogger.ECLogger.logActivities("DEBUG", metodaNazwa, "ECLogger.Activities.log.XMLProcessing5", new string[] {ex.Message, ex.StackTrace});
+							ECLogger.logActivities("WARNING", metodaNazwa, "ECLogger.Activities.log.XMLProcessing9", new string[] {fileName});
+							ECLogger.logActivities("DEBUG", metodaNazwa, "ECLogger.Activities.log.XMLProcessing5", new string[] {ex.Message, ex.StackTrace});
 						}
 						return null;
 					}
@@ -179,22 +178,22 @@ namespace TalbeNix
 		{
 			if(SharedData.am_I_server)
 			{
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.getMailboxResponseTableFromFile", "ECLogger.Activities.log.XMLProcessing11", new string[] { fileName }); }
+				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.getMailboxResponseTableFromFile", "ECLogger.Activities.log.XMLProcessing11", new string[] { fileName }); }
 			}
 			else
 			{
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getMailboxResponseTableFromFile", "ECLogger.Client.log.XMLProcessing1", new string[] { fileName }); }
+				lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getMailboxResponseTableFromFile", "ECLogger.Client.log.XMLProcessing1", new string[] { fileName }); }
 			}
 
 			if(fileName==null || fileName.Length==0)
 			{
 				if(SharedData.am_I_server)
 				{
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("ERROR", "XMLProcessing.getMailboxResponseTableFromFile", "ECLogger.Activities.log.XMLProcessing12", null); }
+					lock(typeof(ECLogger)) { ECLogger.logActivities("ERROR", "XMLProcessing.getMailboxResponseTableFromFile", "ECLogger.Activities.log.XMLProcessing12", null); }
 				}
 				else
 				{
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("ERROR", "XMLProcessing.getMailboxResponseTableFromFile", "ECLogger.Client.log.XMLProcessing2", null); }
+					lock(typeof(ECLogger)) { ECLogger.logClient("ERROR", "XMLProcessing.getMailboxResponseTableFromFile", "ECLogger.Client.log.XMLProcessing2", null); }
 				}
 				return null;
 			}
@@ -204,11 +203,11 @@ namespace TalbeNix
 				{
 					if(SharedData.am_I_server)
 					{
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("WARNING", "XMLProcessing.getMailboxResponseTableFromFile", "ECLogger.Activities.log.XMLProcessing13", new string[] { fileName }); }
+						lock(typeof(ECLogger)) { ECLogger.logActivities("WARNING", "XMLProcessing.getMailboxResponseTableFromFile", "ECLogger.Activities.log.XMLProcessing13", new string[] { fileName }); }
 					}
 					else
 					{
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("WARNING", "XMLProcessing.getMailboxResponseTableFromFile", "ECLogger.Client.log.XMLProcessing3", new string[] { fileName }); }
+						lock(typeof(ECLogger)) { ECLogger.logClient("WARNING", "XMLProcessing.getMailboxResponseTableFromFile", "ECLogger.Client.log.XMLProcessing3", new string[] { fileName }); }
 					}
 					return null;
 				}
@@ -232,11 +231,11 @@ namespace TalbeNix
 					{
 						if(SharedData.am_I_server)
 						{
-							lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing14", null); }
+							lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing14", null); }
 						}
 						else
 						{
-							lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Client.log.XMLProcessing4", null); }
+							lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Client.log.XMLProcessing4", null); }
 						}
 						return null;
 					}
@@ -283,11 +282,11 @@ namespace TalbeNix
 			{
 				if(SharedData.am_I_server)
 				{
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing14", null); }
+					lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing14", null); }
 				}
 				else
 				{
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing14", null); }
+					lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing14", null); }
 				}
 				xmlDoc = null;
 				items = null;
@@ -306,18 +305,18 @@ namespace TalbeNix
 				{
 					if(SharedData.am_I_server)
 					{
-						lock(typeof(ECLogger.ECLogger))
+						lock(typeof(ECLogger))
 						{
-							ECLogger.ECLogger.logActivities("ERROR", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing16", new string[]{xmlString});
-							ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing5", new string[] {ex.Message, ex.StackTrace});
+							ECLogger.logActivities("ERROR", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing16", new string[]{xmlString});
+							ECLogger.logActivities("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing5", new string[] {ex.Message, ex.StackTrace});
 						}
 					}
 					else
 					{
-						lock(typeof(ECLogger.ECLogger))
+						lock(typeof(ECLogger))
 						{
-							ECLogger.ECLogger.logClient("ERROR", "XMLProcessing.getMailboxResponseTable", "ECLogger.Client.log.XMLProcessing5", new string[]{xmlString});
-							ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
+							ECLogger.logClient("ERROR", "XMLProcessing.getMailboxResponseTable", "ECLogger.Client.log.XMLProcessing5", new string[]{xmlString});
+							ECLogger.logClient("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
 						}
 					}
 					xmlDoc = null;
@@ -365,11 +364,11 @@ namespace TalbeNix
 
 					if(SharedData.am_I_server)
 					{
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing18", null); }
+						lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing18", null); }
 					}
 					else
 					{
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Client.log.XMLProcessing7", null); }
+						lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Client.log.XMLProcessing7", null); }
 					}
 
 					return resultsArray;
@@ -378,18 +377,18 @@ namespace TalbeNix
 				{
 					if(SharedData.am_I_server)
 					{
-						lock(typeof(ECLogger.ECLogger))
+						lock(typeof(ECLogger))
 						{
-							ECLogger.ECLogger.logActivities("WARNING", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing19", new string[] {ex.Message});
-							ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing20", new string[] {ex.StackTrace});
+							ECLogger.logActivities("WARNING", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing19", new string[] {ex.Message});
+							ECLogger.logActivities("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing20", new string[] {ex.StackTrace});
 						}
 					}
 					else
 					{
-						lock(typeof(ECLogger.ECLogger))
+						lock(typeof(ECLogger))
 						{
-							ECLogger.ECLogger.logClient("WARNING", "XMLProcessing.getMailboxResponseTable", "ECLogger.Client.log.XMLProcessing8", new string[] {ex.Message});
-							ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
+							ECLogger.logClient("WARNING", "XMLProcessing.getMailboxResponseTable", "ECLogger.Client.log.XMLProcessing8", new string[] {ex.Message});
+							ECLogger.logClient("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
 						}
 					}
 					return null;
@@ -420,11 +419,11 @@ namespace TalbeNix
 			{
 				if(SharedData.am_I_server)
 				{
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing14", null); }
+					lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing14", null); }
 				}
 				else
 				{
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing14", null); }
+					lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing14", null); }
 				}
 				xmlDoc = null;
 				items = null;
@@ -443,18 +442,18 @@ namespace TalbeNix
 				{
 					if(SharedData.am_I_server)
 					{
-						lock(typeof(ECLogger.ECLogger))
+						lock(typeof(ECLogger))
 						{
-							ECLogger.ECLogger.logActivities("ERROR", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing16", new string[]{xmlString});
-							ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing5", new string[] {ex.Message, ex.StackTrace});
+							ECLogger.logActivities("ERROR", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing16", new string[]{xmlString});
+							ECLogger.logActivities("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing5", new string[] {ex.Message, ex.StackTrace});
 						}
 					}
 					else
 					{
-						lock(typeof(ECLogger.ECLogger))
+						lock(typeof(ECLogger))
 						{
-							ECLogger.ECLogger.logClient("ERROR", "XMLProcessing.getMailboxResponseTable", "ECLogger.Client.log.XMLProcessing5", new string[]{xmlString});
-							ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
+							ECLogger.logClient("ERROR", "XMLProcessing.getMailboxResponseTable", "ECLogger.Client.log.XMLProcessing5", new string[]{xmlString});
+							ECLogger.logClient("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
 						}
 					}
 					xmlDoc = null;
@@ -629,11 +628,11 @@ namespace TalbeNix
 
 					if(SharedData.am_I_server)
 					{
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing18", null); }
+						lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing18", null); }
 					}
 					else
 					{
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Client.log.XMLProcessing7", null); }
+						lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Client.log.XMLProcessing7", null); }
 					}
 
 					return resultsArray;
@@ -642,18 +641,18 @@ namespace TalbeNix
 				{
 					if(SharedData.am_I_server)
 					{
-						lock(typeof(ECLogger.ECLogger))
+						lock(typeof(ECLogger))
 						{
-							ECLogger.ECLogger.logActivities("WARNING", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing19", new string[] {ex.Message});
-							ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing20", new string[] {ex.StackTrace});
+							ECLogger.logActivities("WARNING", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing19", new string[] {ex.Message});
+							ECLogger.logActivities("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing20", new string[] {ex.StackTrace});
 						}
 					}
 					else
 					{
-						lock(typeof(ECLogger.ECLogger))
+						lock(typeof(ECLogger))
 						{
-							ECLogger.ECLogger.logClient("WARNING", "XMLProcessing.getMailboxResponseTable", "ECLogger.Client.log.XMLProcessing8", new string[] {ex.Message});
-							ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
+							ECLogger.logClient("WARNING", "XMLProcessing.getMailboxResponseTable", "ECLogger.Client.log.XMLProcessing8", new string[] {ex.Message});
+							ECLogger.logClient("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
 						}
 					}
 					return null;
@@ -683,9 +682,9 @@ namespace TalbeNix
 
 			try
 			{
-				lock(typeof(ECLogger.ECLogger))
+				lock(typeof(ECLogger))
 				{
-					ECLogger.ECLogger.logActivities("DEBUG", "ECLogger.Activities.log.XMLProcessing21", new string[] { archFileName });
+					ECLogger.logActivities("DEBUG", "ECLogger.Activities.log.XMLProcessing21", new string[] { archFileName });
 				}
 				// The file named by archFileName is the current list that gets merged. It is not
 				// one of the dated archive files.
@@ -693,9 +692,9 @@ namespace TalbeNix
 				int oldTabLength = 0;
 				if(oldMbTab!=null && oldMbTab.Length>0)
 					oldTabLength=oldMbTab.GetLength(0);
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing22", new string[] {oldTabLength.ToString()}); }
+				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing22", new string[] {oldTabLength.ToString()}); }
 
-				lock(typeof(ECLogger.ECLogger))  { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing23", new string[] {WorkerConfig.maxStatusesAge.ToString()}); }
+				lock(typeof(ECLogger))  { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing23", new string[] {WorkerConfig.maxStatusesAge.ToString()}); }
 
 				System.DateTime today = System.DateTime.Now;
 				// get extreme (the oldest) allowable date
@@ -730,7 +729,7 @@ namespace TalbeNix
 					}
 				}
 				dataUsunEnd = null;
-				lock(typeof(ECLogger.ECLogger))  { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing24", new string[] {itemToArchCount.ToString()}); }
+				lock(typeof(ECLogger))  { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing24", new string[] {itemToArchCount.ToString()}); }
 				if(itemToArchCount>0)
 				{
 					int newMbIndex = 0;
@@ -750,13 +749,13 @@ namespace TalbeNix
 
 				if(oldMbTab!=null && oldMbTab.GetLength(0)>0 && tmpTab!=null && tmpTab.GetLength(0)>0)
 				{
-					lock(typeof(ECLogger.ECLogger)) ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing25", null);
-					lock(typeof(ECLogger.ECLogger)) ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing26", null);
+					lock(typeof(ECLogger)) ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing25", null);
+					lock(typeof(ECLogger)) ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing26", null);
 					// Both tables are sorted by receive date, column 10. The trimming below
 					// assumes this order and treats the lowest indices as the oldest rows.
 					oldMbTab = util.sortTables(oldMbTab, 10);
 					tmpTab = util.sortTables(tmpTab, 10);
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing27", null); }
+					lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing27", null); }
 
 					int replaceNumber = 0;
 
@@ -779,8 +778,8 @@ namespace TalbeNix
 					}
 
 
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing28", new string[] {replaceNumber.ToString()}); }
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing29", new string[] {WorkerConfig.statusesCount.ToString()}); }
+					lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing28", new string[] {replaceNumber.ToString()}); }
+					lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing29", new string[] {WorkerConfig.statusesCount.ToString()}); }
 
 					// no. of different documents from new table
 					int differentDocuments = tmpTab.GetLength(0)-replaceNumber;
@@ -801,14 +800,14 @@ namespace TalbeNix
 					{
 						if(differentDocuments>=WorkerConfig.statusesCount)
 						{
-							lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing30", null); }
+							lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing30", null); }
 							copyOldDatasets = false;
 							copyNewDatasets = false;
 							allDocuments = differentDocuments;
 						}
 						else
 						{
-							lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing31", null); }
+							lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing31", null); }
 							copyOldDatasets = true;
 							copyNewDatasets = false;
 							allDocuments = WorkerConfig.statusesCount;
@@ -816,7 +815,7 @@ namespace TalbeNix
 					}
 					else
 					{
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing32", null); }
+						lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing32", null); }
 						copyOldDatasets = true;
 						copyNewDatasets = true;
 					}
@@ -829,7 +828,7 @@ namespace TalbeNix
 					{
 						if(copyNewDatasets)
 						{
-							lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing33", null); }
+							lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing33", null); }
 							for(int i=0; i<currDocuments; i++)
 							{
 								for(int j=0; j<12; j++)
@@ -841,7 +840,7 @@ namespace TalbeNix
 						}
 						else
 						{
-							lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing34", new string[] {(allDocuments-differentDocuments).ToString()}); }
+							lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing34", new string[] {(allDocuments-differentDocuments).ToString()}); }
 							// i1 is the number of oldest rows to archive. With currDocuments 30
 							// and 10 rows kept, i1 = 30 - 10 = 20. Rows 20 to 29 are copied and
 							// rows 0 to 19 go to the archive.
@@ -854,7 +853,7 @@ namespace TalbeNix
 								}
 								newMbIndex2++;
 							}
-							lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing35", new string[] {i1.ToString()}); }
+							lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing35", new string[] {i1.ToString()}); }
 							for(int i=0; i<i1; i++)
 							{
 								docListEntry = new string[12];
@@ -866,7 +865,7 @@ namespace TalbeNix
 					}
 					else
 					{
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing36", new string[] {oldMbTab.GetLength(0).ToString()}); }
+						lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing36", new string[] {oldMbTab.GetLength(0).ToString()}); }
 						for(int i=0; i<oldMbTab.GetLength(0); i++)
 						{
 							docListEntry = new string[12];
@@ -879,7 +878,7 @@ namespace TalbeNix
 					//kopiuj nowy plik .xml
 					if(replaceNumber != tmpTab.GetLength(0))
 					{
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing37", null); }
+						lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing37", null); }
 						for(int i=0; i<tmpTab.GetLength(0); i++)
 							if(tmpTab[i,1] != null)
 							{
@@ -894,30 +893,30 @@ namespace TalbeNix
 				}
 				else if(oldMbTab!=null && oldMbTab.GetLength(0)>0)
 				{
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing38", null); }
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing39", null); }
+					lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing38", null); }
+					lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing39", null); }
 					oldMbTab = util.sortTables(oldMbTab, 10);
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing40", null); }
+					lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing40", null); }
 					// Without new rows, the filtered old list is written back as it stands.
 					// Nothing here applies the count limit.
 					newMbTab = oldMbTab;
 				}
 				else if(tmpTab!=null && tmpTab.GetLength(0)>0)
 				{
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing41", null); }
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing42", null); }
+					lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing41", null); }
+					lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing42", null); }
 					tmpTab = util.sortTables(tmpTab, 10);
 					// Without old rows, the new rows are written as they are, with no cap.
 					newMbTab = tmpTab;
 				}
 				else
 				{
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing43", null); }
+					lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing43", null); }
 					newMbTab=null;
 				}
 		
 				XmlTextWriter textWriter;
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing44", new string[] {newFileName}); }
+				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing44", new string[] {newFileName}); }
 				// The root element is always written, so a run with no entries still leaves a
 				// valid, empty mailbox-response file.
 				textWriter = new XmlTextWriter("" + newFileName + "", null);
@@ -927,7 +926,7 @@ namespace TalbeNix
 
 				if(newMbTab!=null && newMbTab.GetLength(0)>0)
 				{
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing45", new string[] {newMbTab.GetLength(0).ToString()}); }
+					lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing45", new string[] {newMbTab.GetLength(0).ToString()}); }
 					for(int i=0; i<newMbTab.GetLength(0); i++)
 					{
 						textWriter.WriteStartElement("document-info");
@@ -950,7 +949,7 @@ namespace TalbeNix
 				textWriter.WriteEndElement();
 				textWriter.Close();
 				textWriter = null;
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing46", new string[] {newFileName}); }
+				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing46", new string[] {newFileName}); }
 
 				if(docListToArchive!=null && docListToArchive.Count>0)
 				{
@@ -965,10 +964,10 @@ namespace TalbeNix
 			}
 			catch(Exception ex)
 			{
-				lock(typeof(ECLogger.ECLogger))
+				lock(typeof(ECLogger))
 				{
-					ECLogger.ECLogger.logActivities("ERROR", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing47", new string[] {ex.Message});
-					ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing20", new string[] {ex.StackTrace});
+					ECLogger.logActivities("ERROR", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing47", new string[] {ex.Message});
+					ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing20", new string[] {ex.StackTrace});
 				}
 			}
 			finally
@@ -1005,9 +1004,9 @@ namespace TalbeNix
 
 				try
 				{
-					lock(typeof(ECLogger.ECLogger))
+					lock(typeof(ECLogger))
 					{
-						ECLogger.ECLogger.logActivities("INFO", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing49", null);
+						ECLogger.logActivities("INFO", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing49", null);
 					}
 					int oldCount = 0;
 					oldFileName = util.getLastFileName(WorkerConfig.relations_basePath+@"\archiwum", prefix+"_");
@@ -1024,7 +1023,7 @@ namespace TalbeNix
 							// is cleared, so no backup is made and the rows start a new file.
 							if(items!=null && items.Count>0 && items.Count<WorkerConfig.maxEntriesInArchiveFile)
 							{
-								lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing50", new string[] {oldFileName,items.Count.ToString()}); }
+								lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing50", new string[] {oldFileName,items.Count.ToString()}); }
 								allOldDocuments = XMLProcessing.getMailboxResponseTableFromFile(oldFileName, fileNameFormat);
 								oldCount = items.Count;
 							}
@@ -1035,10 +1034,10 @@ namespace TalbeNix
 						}
 						catch(System.Xml.XmlException ex)
 						{
-							lock(typeof(ECLogger.ECLogger))
+							lock(typeof(ECLogger))
 							{
-								ECLogger.ECLogger.logActivities("ERROR", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing51", new string[]{oldFileName,ex.Message});
-								ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing20", new string[] {ex.StackTrace});
+								ECLogger.logActivities("ERROR", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing51", new string[]{oldFileName,ex.Message});
+								ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing20", new string[] {ex.StackTrace});
 							}
 							allOldDocuments = null;
 						}
@@ -1050,9 +1049,9 @@ namespace TalbeNix
 					}
 
 					//combine arrays
-					lock(typeof(ECLogger.ECLogger))
+					lock(typeof(ECLogger))
 					{
-						ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing52", new string[] {docListToArchive.Count.ToString()});
+						ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing52", new string[] {docListToArchive.Count.ToString()});
 					}
 					// The size uses the node count. The rows come from
 					// getMailboxResponseTableFromFile, and if that returned null, the first
@@ -1080,13 +1079,13 @@ namespace TalbeNix
 						allDocumentsIndex++;
 					}
 
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing53", null); }
+					lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing53", null); }
 					// Sorting by receive date makes row 0 the earliest entry and the last row the
 					// latest. The archive file name depends on both.
 					allDocuments = util.sortTables(allDocuments, 10);
 
 					helpFileName=util.getRandomFileName(WorkerConfig.relations_basePath+@"\temp\");
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing54", new string[] {helpFileName}); }
+					lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing54", new string[] {helpFileName}); }
 					try
 					{
 						textWriter = new XmlTextWriter(helpFileName, null);
@@ -1095,7 +1094,7 @@ namespace TalbeNix
 						textWriter.WriteStartElement("mailbox-response");
 						if(allDocuments!=null && allDocuments.GetLength(0)>0)
 						{
-							lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing55", new string[] {allDocuments.GetLength(0).ToString()}); }
+							lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing55", new string[] {allDocuments.GetLength(0).ToString()}); }
 							for(int i=0; i<allDocuments.GetLength(0); i++)
 							{
 								textWriter.WriteStartElement("document-info");
@@ -1119,10 +1118,10 @@ namespace TalbeNix
 					}
 					catch(Exception ex)
 					{
-						lock(typeof(ECLogger.ECLogger))
+						lock(typeof(ECLogger))
 						{
-							ECLogger.ECLogger.logActivities("ERROR", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing57", new string[] {helpFileName,ex.Message});
-							ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing20", new string[] {ex.StackTrace});
+							ECLogger.logActivities("ERROR", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing57", new string[] {helpFileName,ex.Message});
+							ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing20", new string[] {ex.StackTrace});
 						}
 						allOldDocuments = null;
 						allDocuments = null;
@@ -1136,9 +1135,9 @@ namespace TalbeNix
 					{
 						textWriter = null;
 					}
-					lock(typeof(ECLogger.ECLogger))
+					lock(typeof(ECLogger))
 					{
-						ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing59", new string[] {helpFileName});
+						ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing59", new string[] {helpFileName});
 					}
 
 					// backup
@@ -1150,11 +1149,11 @@ namespace TalbeNix
 						// copy still goes ahead.
 						if(util.createBackupFiles(WorkerConfig.relations_basePath+@"\archiwum", relativeOldFileName))
 						{
-							lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("INFO", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing60", new string[] {relativeOldFileName}); }
+							lock(typeof(ECLogger)) { ECLogger.logActivities("INFO", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing60", new string[] {relativeOldFileName}); }
 						}
 						else
 						{
-							lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("ERROR", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing61", new string[] {relativeOldFileName}); }
+							lock(typeof(ECLogger)) { ECLogger.logActivities("ERROR", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing61", new string[] {relativeOldFileName}); }
 						}
 						relativeOldFileName = null;
 					}
@@ -1165,14 +1164,14 @@ namespace TalbeNix
 						archFileName=WorkerConfig.relations_basePath+@"\archiwum\"+prefix
 							+"_"+allDocuments[0,10].Substring(0, 10)+"_"+allDocuments[allDocuments.GetLength(0)-1,10].Substring(0, 10)+".xml";
 						File.Copy(helpFileName, archFileName, true);
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("INFO", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing62", new string[] {archFileName}); }
+						lock(typeof(ECLogger)) { ECLogger.logActivities("INFO", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing62", new string[] {archFileName}); }
 					}
 					catch(Exception ex)
 					{
-						lock(typeof(ECLogger.ECLogger))
+						lock(typeof(ECLogger))
 						{
-							ECLogger.ECLogger.logActivities("ERROR", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing63", new string[] {helpFileName,archFileName,ex.Message});
-							ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing20", new string[] {ex.StackTrace});
+							ECLogger.logActivities("ERROR", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing63", new string[] {helpFileName,archFileName,ex.Message});
+							ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing20", new string[] {ex.StackTrace});
 						}
 						allOldDocuments = null;
 						allDocuments = null;
@@ -1190,10 +1189,10 @@ namespace TalbeNix
 					}
 					catch(Exception ex)
 					{
-						lock(typeof(ECLogger.ECLogger))
+						lock(typeof(ECLogger))
 						{
-							ECLogger.ECLogger.logActivities("ERROR", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing65", new string[] {helpFileName,ex.Message});
-							ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing20", new string[] {ex.StackTrace});
+							ECLogger.logActivities("ERROR", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing65", new string[] {helpFileName,ex.Message});
+							ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing20", new string[] {ex.StackTrace});
 						}
 						allOldDocuments = null;
 						allDocuments = null;
@@ -1232,9 +1231,9 @@ namespace TalbeNix
 		public static int addStatusesToTmpList(string data, ref string[,] tab)
 		{
 			string[,] result=null;
-			lock(typeof(ECLogger.ECLogger))
+			lock(typeof(ECLogger))
 			{
-				ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.addStatusesToTmpList", "ECLogger.Activities.log.XMLProcessing67", null);
+				ECLogger.logActivities("DEBUG", "XMLProcessing.addStatusesToTmpList", "ECLogger.Activities.log.XMLProcessing67", null);
 			}
 			if(data == null || data.Length==0)
 			{
@@ -1250,10 +1249,10 @@ namespace TalbeNix
 			}
 			catch(System.Xml.XmlException ex)
 			{
-				lock(typeof(ECLogger.ECLogger))
+				lock(typeof(ECLogger))
 				{
-					ECLogger.ECLogger.logActivities("ERROR", "XMLProcessing.addStatusesToTmpList", "ECLogger.Activities.log.XMLProcessing68", new string[] {data});
-					ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.addStatusesToTmpList", "ECLogger.Activities.log.XMLProcessing5", new string[] {ex.Message, ex.StackTrace});
+					ECLogger.logActivities("ERROR", "XMLProcessing.addStatusesToTmpList", "ECLogger.Activities.log.XMLProcessing68", new string[] {data});
+					ECLogger.logActivities("DEBUG", "XMLProcessing.addStatusesToTmpList", "ECLogger.Activities.log.XMLProcessing5", new string[] {ex.Message, ex.StackTrace});
 				}
 				result = null;
 				xmlDoc = null;
@@ -1264,7 +1263,7 @@ namespace TalbeNix
 			{
 				XmlNodeList items = xmlDoc.SelectNodes("/document-status-response/document-status-item");
 
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.addStatusesToTmpList", "ECLogger.Activities.log.XMLProcessing70", new string[] {items.Count.ToString()}); }
+				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.addStatusesToTmpList", "ECLogger.Activities.log.XMLProcessing70", new string[] {items.Count.ToString()}); }
 
 				int j = 0;
 				int i = 0;
@@ -1307,7 +1306,7 @@ namespace TalbeNix
 					j++;
 				}
 
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.addStatusesToTmpList", "ECLogger.Activities.log.XMLProcessing71", null); }
+				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.addStatusesToTmpList", "ECLogger.Activities.log.XMLProcessing71", null); }
 
 				// tab is assigned only after every item has parsed, so a failure partway through
 				// never leaves a half-filled table in the caller's variable.
@@ -1317,10 +1316,10 @@ namespace TalbeNix
 			}
 			catch(Exception ex)
 			{
-				lock(typeof(ECLogger.ECLogger))
+				lock(typeof(ECLogger))
 				{
-					ECLogger.ECLogger.logActivities("WARNING", "XMLProcessing.addStatusesToTmpList", "ECLogger.Activities.log.XMLProcessing72", new string[] {data});
-					ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.addStatusesToTmpList", "ECLogger.Activities.log.XMLProcessing5", new string[] {ex.Message, ex.StackTrace});
+					ECLogger.logActivities("WARNING", "XMLProcessing.addStatusesToTmpList", "ECLogger.Activities.log.XMLProcessing72", new string[] {data});
+					ECLogger.logActivities("DEBUG", "XMLProcessing.addStatusesToTmpList", "ECLogger.Activities.log.XMLProcessing5", new string[] {ex.Message, ex.StackTrace});
 				}
 				return -1;
 			}
@@ -1345,22 +1344,22 @@ namespace TalbeNix
 			ArrayList docListToArchive = new ArrayList();
 			string[] docListEntry;
 
-			lock(typeof(ECLogger.ECLogger))
+			lock(typeof(ECLogger))
 			{
-				ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing74", new string[] {archFileName});
+				ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing74", new string[] {archFileName});
 			}
 
 			// A missing or unreadable file is only logged. The method goes on with no old rows, so
 			// the new rows alone are written.
 			if(archFileName==null || archFileName.Length==0)
 			{
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("ERROR", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing75", new string[] {archFileName}); }
+				lock(typeof(ECLogger)) { ECLogger.logActivities("ERROR", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing75", new string[] {archFileName}); }
 			}
 			else if(!File.Exists(archFileName))
 			{
-				lock(typeof(ECLogger.ECLogger))
+				lock(typeof(ECLogger))
 				{
-					ECLogger.ECLogger.logActivities("WARNING", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing76", new string[] {archFileName});
+					ECLogger.logActivities("WARNING", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing76", new string[] {archFileName});
 				}
 			}
 			else
@@ -1375,7 +1374,7 @@ namespace TalbeNix
 					{
 						// Create table of old statuses items
 						XmlNodeList items = oldMbXmlDoc.SelectNodes("/document-status-response/document-status-item");
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing77", new string[] {items.Count.ToString(), archFileName}); }
+						lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing77", new string[] {items.Count.ToString(), archFileName}); }
 
 						if(items.Count!=0)
 						{
@@ -1401,14 +1400,14 @@ namespace TalbeNix
 								inc++;
 							}
 						}
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing78", new string[] {archFileName}); }
+						lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing78", new string[] {archFileName}); }
 					}
 					catch(Exception ex)
 					{
-						lock(typeof(ECLogger.ECLogger))
+						lock(typeof(ECLogger))
 						{
-							ECLogger.ECLogger.logActivities("WARNING", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing79", new string[] {archFileName});
-							ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing5", new string[] {ex.Message, ex.StackTrace});
+							ECLogger.logActivities("WARNING", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing79", new string[] {archFileName});
+							ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing5", new string[] {ex.Message, ex.StackTrace});
 						}
 						oldMbTab = null;
 						newMbTab = null;
@@ -1418,17 +1417,17 @@ namespace TalbeNix
 				}
 				catch(System.Xml.XmlException ex)
 				{
-					lock(typeof(ECLogger.ECLogger))
+					lock(typeof(ECLogger))
 					{
-						ECLogger.ECLogger.logActivities("ERROR", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing81", new string[] {archFileName});
-						ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing5", new string[] {ex.Message, ex.StackTrace});
+						ECLogger.logActivities("ERROR", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing81", new string[] {archFileName});
+						ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing5", new string[] {ex.Message, ex.StackTrace});
 					}
 					oldMbTab = null;
 					newMbTab = null;
 					oldMbXmlDoc = null;
 				}
 			}
-			lock(typeof(ECLogger.ECLogger))  { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing83", new string[] {WorkerConfig.maxStatusesAge.ToString()}); }
+			lock(typeof(ECLogger))  { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing83", new string[] {WorkerConfig.maxStatusesAge.ToString()}); }
 
 			docListToArchive = new ArrayList();
 
@@ -1457,7 +1456,7 @@ namespace TalbeNix
 				}
 			}
 			dataUsunEnd = null;
-			lock(typeof(ECLogger.ECLogger))  { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing84", new string[] {itemToArchCount.ToString()}); }
+			lock(typeof(ECLogger))  { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing84", new string[] {itemToArchCount.ToString()}); }
 
 			if(itemToArchCount>0)
 			{
@@ -1476,11 +1475,11 @@ namespace TalbeNix
 
 			if(oldMbTab!=null && oldMbTab.GetLength(0)>0 && tmpTab!=null && tmpTab.GetLength(0)>0)
 			{
-				lock(typeof(ECLogger.ECLogger)) ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing25", null);
-				lock(typeof(ECLogger.ECLogger)) ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing86", null);
+				lock(typeof(ECLogger)) ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing25", null);
+				lock(typeof(ECLogger)) ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing86", null);
 				oldMbTab = util.sortTables(oldMbTab, 13);
 				tmpTab = util.sortTables(tmpTab, 13);
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing87", null); }
+				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing87", null); }
 
 				int replaceNumber = 0;
 				for(int i=0; i<tmpTab.GetLength(0); i++)
@@ -1498,8 +1497,8 @@ namespace TalbeNix
 						replaceNumber++;
 					}
 				}
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing88", new string[] {replaceNumber.ToString()}); }
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing89", new string[] {WorkerConfig.statusesCount.ToString()}); }
+				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing88", new string[] {replaceNumber.ToString()}); }
+				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing89", new string[] {WorkerConfig.statusesCount.ToString()}); }
 
 				// no. of different documents from new table
 				int differentDocuments = tmpTab.GetLength(0)-replaceNumber;
@@ -1515,14 +1514,14 @@ namespace TalbeNix
 				{
 					if(differentDocuments>=WorkerConfig.statusesCount)
 					{
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing30", null); }
+						lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing30", null); }
 						copyOldDatasets = false;
 						copyNewDatasets = false;
 						allDocuments = differentDocuments;
 					}
 					else
 					{
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing31", null); }
+						lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing31", null); }
 						copyOldDatasets = true;
 						copyNewDatasets = false;
 						allDocuments = WorkerConfig.statusesCount;
@@ -1530,7 +1529,7 @@ namespace TalbeNix
 				}
 				else
 				{
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing32", null); }
+					lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing32", null); }
 					copyOldDatasets = true;
 					copyNewDatasets = true;
 				}
@@ -1543,7 +1542,7 @@ namespace TalbeNix
 				{
 					if(copyNewDatasets)
 					{
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing40", null); }
+						lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing40", null); }
 						for(int i=0; i<currDocuments; i++)
 						{
 							for(int j=0; j<14; j++)
@@ -1555,7 +1554,7 @@ namespace TalbeNix
 					}
 					else
 					{
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing34", new string[] {(allDocuments-differentDocuments).ToString()}); }
+						lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing34", new string[] {(allDocuments-differentDocuments).ToString()}); }
 						int i1 = currDocuments-(allDocuments-differentDocuments);
 						for(int i=i1; i<currDocuments; i++)
 						{
@@ -1565,7 +1564,7 @@ namespace TalbeNix
 							}
 							newMbIndex2++;
 						}
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing95", new string[] {i1.ToString()}); }
+						lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing95", new string[] {i1.ToString()}); }
 						for(int i=0; i<i1; i++)
 						{
 							docListEntry = new string[14];
@@ -1577,7 +1576,7 @@ namespace TalbeNix
 				}
 				else
 				{
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing96", new string[] {oldMbTab.GetLength(0).ToString()}); }
+					lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing96", new string[] {oldMbTab.GetLength(0).ToString()}); }
 					for(int i=0; i<oldMbTab.GetLength(0); i++)
 					{
 						docListEntry = new string[14];
@@ -1590,7 +1589,7 @@ namespace TalbeNix
 				//kopiuj nowy plik .xml
 				if(replaceNumber != tmpTab.GetLength(0))
 				{
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing37", null); }
+					lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing37", null); }
 					for(int i=0; i<tmpTab.GetLength(0); i++)
 						if(tmpTab[i,11] != null)
 						{
@@ -1605,34 +1604,34 @@ namespace TalbeNix
 			}
 			else if(oldMbTab!=null && oldMbTab.GetLength(0)>0)
 			{
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing98", null); }
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing99", null); }
+				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing98", null); }
+				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing99", null); }
 				oldMbTab = util.sortTables(oldMbTab, 13);
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing40", null); }
+				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing40", null); }
 				newMbTab = oldMbTab;
 			}
 			else if(tmpTab!=null && tmpTab.GetLength(0)>0)
 			{
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing101", null); }
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing102", null); }
+				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing101", null); }
+				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing102", null); }
 				tmpTab = util.sortTables(tmpTab, 13);
 				newMbTab = tmpTab;
 			}
 			else
 			{
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing103", null); }
+				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing103", null); }
 				newMbTab=null;
 			}
 		
 			XmlTextWriter textWriter;
-			lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing104", null); }
+			lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing104", null); }
 			textWriter = new XmlTextWriter(newFileName, null);
 			textWriter.Formatting = Formatting.Indented;
 			textWriter.Indentation = 4;
 			textWriter.WriteStartElement("document-status-response");
 			if(newMbTab!=null && newMbTab.GetLength(0)>0)
 			{
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing105", new string[] {newMbTab.GetLength(0).ToString()}); }
+				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing105", new string[] {newMbTab.GetLength(0).ToString()}); }
 				for(int i=0; i<newMbTab.GetLength(0); i++)
 				{
 					textWriter.WriteStartElement("document-status-item");
@@ -1656,7 +1655,7 @@ namespace TalbeNix
 			textWriter.WriteEndElement();
 			textWriter.Close();
 			textWriter = null;
-			lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing106", new string[] {newFileName}); }
+			lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing106", new string[] {newFileName}); }
 
 			if(docListToArchive!=null && docListToArchive.Count>0)
 			{
@@ -1697,9 +1696,9 @@ namespace TalbeNix
 				XmlNodeList items = null;
 				XmlTextWriter textWriter = null;
 
-				lock(typeof(ECLogger.ECLogger))
+				lock(typeof(ECLogger))
 				{
-					ECLogger.ECLogger.logActivities("INFO", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing107", null);
+					ECLogger.logActivities("INFO", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing107", null);
 				}
 				int oldCount = 0;
 				oldFileName = util.getLastFileName(WorkerConfig.relations_basePath+@"\archiwum", prefix+"_");
@@ -1713,7 +1712,7 @@ namespace TalbeNix
 						items = xmlDoc.SelectNodes("/document-status-response/document-status-item");
 						if(items!=null && items.Count>0 && items.Count<WorkerConfig.maxEntriesInArchiveFile)
 						{
-							lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing108", new string[] {oldFileName,items.Count.ToString()}); }
+							lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing108", new string[] {oldFileName,items.Count.ToString()}); }
 							allOldDocuments = new string[items.Count,14];
 							int j = 0;
 							foreach(XmlNode xn in items)
@@ -1743,10 +1742,10 @@ namespace TalbeNix
 					}
 					catch(System.Xml.XmlException ex)
 					{
-						lock(typeof(ECLogger.ECLogger))
+						lock(typeof(ECLogger))
 						{
-							ECLogger.ECLogger.logActivities("ERROR", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing109", new string[]{oldFileName,ex.Message});
-							ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing20", new string[] {ex.StackTrace});
+							ECLogger.logActivities("ERROR", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing109", new string[]{oldFileName,ex.Message});
+							ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing20", new string[] {ex.StackTrace});
 						}
 						allOldDocuments = null;
 					}
@@ -1758,9 +1757,9 @@ namespace TalbeNix
 				}
 
 				//combine arrays
-				lock(typeof(ECLogger.ECLogger))
+				lock(typeof(ECLogger))
 				{
-					ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing111", new string[] {docListToArchive.Count.ToString()});
+					ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing111", new string[] {docListToArchive.Count.ToString()});
 				}
 				// The old archive rows come first, then the new ones. The sort below sets the
 				// final order.
@@ -1786,11 +1785,11 @@ namespace TalbeNix
 					}
 					allDocumentsIndex++;
 				}
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing112", null); }
+				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing112", null); }
 				allDocuments = util.sortTables(allDocuments, 13);
 
 				helpFileName=util.getRandomFileName(WorkerConfig.relations_basePath+@"\temp\");
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing54", new string[] {helpFileName}); }
+				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing54", new string[] {helpFileName}); }
 				try
 				{
 					textWriter = new XmlTextWriter(helpFileName, null);
@@ -1799,7 +1798,7 @@ namespace TalbeNix
 					textWriter.WriteStartElement("document-status-response");
 					if(allDocuments!=null && allDocuments.GetLength(0)>0)
 					{
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing45", new string[] {allDocuments.GetLength(0).ToString()}); }
+						lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing45", new string[] {allDocuments.GetLength(0).ToString()}); }
 						for(int i=0; i<allDocuments.GetLength(0); i++)
 						{
 							textWriter.WriteStartElement("document-status-item");
@@ -1825,10 +1824,10 @@ namespace TalbeNix
 				}
 				catch(Exception ex)
 				{
-					lock(typeof(ECLogger.ECLogger))
+					lock(typeof(ECLogger))
 					{
-						ECLogger.ECLogger.logActivities("ERROR", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing57", new string[] {helpFileName,ex.Message});
-						ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing20", new string[] {ex.StackTrace});
+						ECLogger.logActivities("ERROR", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing57", new string[] {helpFileName,ex.Message});
+						ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing20", new string[] {ex.StackTrace});
 					}
 					allOldDocuments = null;
 					allDocuments = null;
@@ -1842,7 +1841,7 @@ namespace TalbeNix
 				{
 					textWriter = null;
 				}
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing59", new string[] {helpFileName}); }
+				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing59", new string[] {helpFileName}); }
 
 				// backup
 				if(oldFileName!=null)
@@ -1850,11 +1849,11 @@ namespace TalbeNix
 					string relativeOldFileName = util.removePath(oldFileName, WorkerConfig.relations_basePath+@"\archiwum");
 					if(util.createBackupFiles(WorkerConfig.relations_basePath+@"\archiwum", relativeOldFileName))
 					{
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("INFO", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing118", new string[] {relativeOldFileName}); }
+						lock(typeof(ECLogger)) { ECLogger.logActivities("INFO", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing118", new string[] {relativeOldFileName}); }
 					}
 					else
 					{
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("ERROR", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing119", new string[] {relativeOldFileName}); }
+						lock(typeof(ECLogger)) { ECLogger.logActivities("ERROR", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing119", new string[] {relativeOldFileName}); }
 					}
 					relativeOldFileName = null;
 				}
@@ -1865,14 +1864,14 @@ namespace TalbeNix
 					archFileName=WorkerConfig.relations_basePath+@"\archiwum\"+prefix
 						+"_"+allDocuments[0,10].Substring(0, 10)+"_"+allDocuments[allDocuments.GetLength(0)-1,10].Substring(0, 10)+".xml";
 					File.Copy(helpFileName, archFileName, true);
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logActivities("INFO", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing120", new string[] {archFileName}); }
+					lock(typeof(ECLogger)) { ECLogger.logActivities("INFO", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing120", new string[] {archFileName}); }
 				}
 				catch(Exception ex)
 				{
-					lock(typeof(ECLogger.ECLogger))
+					lock(typeof(ECLogger))
 					{
-						ECLogger.ECLogger.logActivities("ERROR", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing63", new string[] {helpFileName,archFileName,ex.Message});
-						ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing20", new string[] {ex.StackTrace});
+						ECLogger.logActivities("ERROR", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing63", new string[] {helpFileName,archFileName,ex.Message});
+						ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing20", new string[] {ex.StackTrace});
 					}
 					allOldDocuments = null;
 					allDocuments = null;
@@ -1890,10 +1889,10 @@ namespace TalbeNix
 				}
 				catch(Exception ex)
 				{
-					lock(typeof(ECLogger.ECLogger))
+					lock(typeof(ECLogger))
 					{
-						ECLogger.ECLogger.logActivities("ERROR", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing65", new string[] {helpFileName,ex.Message});
-						ECLogger.ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing20", new string[] {ex.StackTrace});
+						ECLogger.logActivities("ERROR", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing65", new string[] {helpFileName,ex.Message});
+						ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing20", new string[] {ex.StackTrace});
 					}
 					allOldDocuments = null;
 					allDocuments = null;
@@ -1927,22 +1926,22 @@ namespace TalbeNix
 		/// </summary>
 		public static string[,] getRelationsEntries(string fileName)
 		{
-			lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getRelationsEntries", "ECLogger.Client.log.XMLProcessing1", new string[] {fileName}); }
+			lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getRelationsEntries", "ECLogger.Client.log.XMLProcessing1", new string[] {fileName}); }
 			string[,] getRelationsTable = null;
 			if(fileName==null || fileName.Length==0)
 			{
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getRelationsEntries", "ECLogger.Client.log.XMLProcessing9", null); }
+				lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getRelationsEntries", "ECLogger.Client.log.XMLProcessing9", null); }
 				getRelationsTable = new string[1,1];
-				getRelationsTable[0,0] = ECLogger.ECLogger.getResource("XMLProcessing.GetRelationsEntriesc4");
+				getRelationsTable[0,0] = ECLogger.getResource("XMLProcessing.GetRelationsEntriesc4");
 				return getRelationsTable;
 			}
 			else
 			{
 				if(!File.Exists(fileName))
 				{
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getRelationsEntries", "ECLogger.Client.log.XMLProcessing10", new string[] {fileName}); }
+					lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getRelationsEntries", "ECLogger.Client.log.XMLProcessing10", new string[] {fileName}); }
 					string[,] result = new string[1,1];
-					result[0,0] = ECLogger.ECLogger.getResource("XMLProcessing.GetRelationsEntriesc1").Replace("$param0$",fileName);
+					result[0,0] = ECLogger.getResource("XMLProcessing.GetRelationsEntriesc1").Replace("$param0$",fileName);
 					return result;
 				}
 				else
@@ -1955,13 +1954,13 @@ namespace TalbeNix
 					}
 					catch(System.Xml.XmlException ex)
 					{
-						lock(typeof(ECLogger.ECLogger))
+						lock(typeof(ECLogger))
 						{
-							ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getRelationsEntries", "ECLogger.Client.log.XMLProcessing11", new string[] {fileName});
-							ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getRelationsEntries", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
+							ECLogger.logClient("DEBUG", "XMLProcessing.getRelationsEntries", "ECLogger.Client.log.XMLProcessing11", new string[] {fileName});
+							ECLogger.logClient("DEBUG", "XMLProcessing.getRelationsEntries", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
 						}
 						string[,] result = new string[1,1];
-						result[0,0] = ECLogger.ECLogger.getResource("XMLProcessing.GetRelationsEntriesc2").Replace("$param0$",fileName);
+						result[0,0] = ECLogger.getResource("XMLProcessing.GetRelationsEntriesc2").Replace("$param0$",fileName);
 						xmlDoc = null;
 						return result;
 					}
@@ -1969,7 +1968,7 @@ namespace TalbeNix
 					try
 					{
 						XmlNodeList items = xmlDoc.SelectNodes("/relation-response/relation");
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getRelationsEntries", "ECLogger.Client.log.XMLProcessing12", new string[] {items.Count.ToString()}); }
+						lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getRelationsEntries", "ECLogger.Client.log.XMLProcessing12", new string[] {items.Count.ToString()}); }
 						// One extra row is added because relations start at index 1.
 						getRelationsTable = new string[items.Count+1,14];
 
@@ -2024,23 +2023,23 @@ namespace TalbeNix
 							{
 								getRelationsTable[i,13] = "0";
 							}
-							lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getRelationsEntries", "ECLogger.Client.log.XMLProcessing13", new string[]{getRelationsTable[i,0],getRelationsTable[i,1]}); }
+							lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getRelationsEntries", "ECLogger.Client.log.XMLProcessing13", new string[]{getRelationsTable[i,0],getRelationsTable[i,1]}); }
 
 							i++;
 						}
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getRelationsEntries", "ECLogger.Client.log.XMLProcessing14", new string[] { fileName }); }
+						lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getRelationsEntries", "ECLogger.Client.log.XMLProcessing14", new string[] { fileName }); }
 						items = null;
 						return getRelationsTable;
 					}
 					catch(Exception ex)
 					{
-						lock(typeof(ECLogger.ECLogger))
+						lock(typeof(ECLogger))
 						{
-							ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getRelationsEntries", "ECLogger.Client.log.XMLProcessing15", new string[] {fileName});
-							ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getRelationsEntries", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
+							ECLogger.logClient("DEBUG", "XMLProcessing.getRelationsEntries", "ECLogger.Client.log.XMLProcessing15", new string[] {fileName});
+							ECLogger.logClient("DEBUG", "XMLProcessing.getRelationsEntries", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
 						}
 						getRelationsTable = new string[1,1];
-						getRelationsTable[0,0] = ECLogger.ECLogger.getResource("XMLProcessing.GetRelationsEntriesc3").Replace("$param0$",fileName).Replace("$param1$", ex.Message);
+						getRelationsTable[0,0] = ECLogger.getResource("XMLProcessing.GetRelationsEntriesc3").Replace("$param0$",fileName).Replace("$param1$", ex.Message);
 						return getRelationsTable;
 					}
 				}
@@ -2054,17 +2053,17 @@ namespace TalbeNix
 		/// </summary>
 		public static string[,] getOutEntries(string fileName, string document_nr, string document_date)
 		{
-			lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getOutEntries", "ECLogger.Client.log.XMLProcessing1", new string[] { fileName }); }
+			lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getOutEntries", "ECLogger.Client.log.XMLProcessing1", new string[] { fileName }); }
 			if(fileName==null || fileName.Length==0)
 			{
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("ERROR", "XMLProcessing.getOutEntries", "ECLogger.Client.log.XMLProcessing2", null); }
+				lock(typeof(ECLogger)) { ECLogger.logClient("ERROR", "XMLProcessing.getOutEntries", "ECLogger.Client.log.XMLProcessing2", null); }
 				return null;
 			}
 			else
 			{
 				if(!File.Exists(fileName))
 				{
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("WARNING", "XMLProcessing.getOutEntries", "ECLogger.Client.log.XMLProcessing16", new string[] { fileName }); }
+					lock(typeof(ECLogger)) { ECLogger.logClient("WARNING", "XMLProcessing.getOutEntries", "ECLogger.Client.log.XMLProcessing16", new string[] { fileName }); }
 					return null;
 				}
 				else
@@ -2077,10 +2076,10 @@ namespace TalbeNix
 					}
 					catch(System.Xml.XmlException ex)
 					{
-						lock(typeof(ECLogger.ECLogger))
+						lock(typeof(ECLogger))
 						{
-							ECLogger.ECLogger.logClient("ERROR", "XMLProcessing.getOutEntries", "ECLogger.Client.log.XMLProcessing11", new string[] { fileName });
-							ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getOutEntries", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
+							ECLogger.logClient("ERROR", "XMLProcessing.getOutEntries", "ECLogger.Client.log.XMLProcessing11", new string[] { fileName });
+							ECLogger.logClient("DEBUG", "XMLProcessing.getOutEntries", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
 						}
 						xmlDoc = null;
 						return null;
@@ -2095,7 +2094,7 @@ namespace TalbeNix
 							parameters=parameters+"[starts-with(document-date, \""+document_date+"\")]";
 						XmlNodeList items = xmlDoc.SelectNodes("/document-status-response/document-status-item"+parameters);
 						parameters=null;
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getOutEntries", "ECLogger.Client.log.XMLProcessing17", new string[] {items.Count.ToString()}); }
+						lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getOutEntries", "ECLogger.Client.log.XMLProcessing17", new string[] {items.Count.ToString()}); }
 						if(items.Count==0)
 						{
 							items = null;
@@ -2123,23 +2122,23 @@ namespace TalbeNix
 							getOutTable[i,12] = xn.SelectSingleNode("tracking-id").InnerText;
 							getOutTable[i,13] = xn.SelectSingleNode("document-status-date").InnerText;
 						}
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getOutEntries", "ECLogger.Client.log.XMLProcessing18", new string[] { fileName }); }
+						lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getOutEntries", "ECLogger.Client.log.XMLProcessing18", new string[] { fileName }); }
 						xmlDoc = null;
 						items = null;
 						return getOutTable;
 					}
 					catch(System.Threading.ThreadAbortException ex)
 					{
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "DataForm.getOutEntries", "ECLogger.Client.log.XMLProcessing19", new string[] {ex.Message}); }
+						lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "DataForm.getOutEntries", "ECLogger.Client.log.XMLProcessing19", new string[] {ex.Message}); }
 						xmlDoc=null;
 						return null;
 					}
 					catch(Exception ex)
 					{
-						lock(typeof(ECLogger.ECLogger))
+						lock(typeof(ECLogger))
 						{
-							ECLogger.ECLogger.logClient("WARNING", "XMLProcessing.getOutEntries", "ECLogger.Client.log.XMLProcessing20", new string[] { fileName });
-							ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getOutEntries", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
+							ECLogger.logClient("WARNING", "XMLProcessing.getOutEntries", "ECLogger.Client.log.XMLProcessing20", new string[] { fileName });
+							ECLogger.logClient("DEBUG", "XMLProcessing.getOutEntries", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
 						}
 						xmlDoc = null;
 						return null;
@@ -2154,17 +2153,17 @@ namespace TalbeNix
 		/// </summary>
 		public static string[,] getInEntries(string fileName, string document_nr, string document_date)
 		{
-			lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getInEntries", "ECLogger.Client.log.XMLProcessing1", new string[] { fileName }); }
+			lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getInEntries", "ECLogger.Client.log.XMLProcessing1", new string[] { fileName }); }
 			if(fileName==null || fileName.Length==0)
 			{
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("ERROR", "XMLProcessing.getInEntries", "ECLogger.Client.log.XMLProcessing2", null); }
+				lock(typeof(ECLogger)) { ECLogger.logClient("ERROR", "XMLProcessing.getInEntries", "ECLogger.Client.log.XMLProcessing2", null); }
 				return null;
 			}
 			else
 			{
 				if(!File.Exists(fileName))
 				{
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("WARNING", "XMLProcessing.getInEntries", "ECLogger.Client.log.XMLProcessing10", new string[] { fileName }); }
+					lock(typeof(ECLogger)) { ECLogger.logClient("WARNING", "XMLProcessing.getInEntries", "ECLogger.Client.log.XMLProcessing10", new string[] { fileName }); }
 					return null;
 				}
 				else
@@ -2177,10 +2176,10 @@ namespace TalbeNix
 					}
 					catch(System.Xml.XmlException ex)
 					{
-						lock(typeof(ECLogger.ECLogger))
+						lock(typeof(ECLogger))
 						{
-							ECLogger.ECLogger.logClient("ERROR", "XMLProcessing.getInEntries", "ECLogger.Client.log.XMLProcessing11", new string[] { fileName });
-							ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getInEntries", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
+							ECLogger.logClient("ERROR", "XMLProcessing.getInEntries", "ECLogger.Client.log.XMLProcessing11", new string[] { fileName });
+							ECLogger.logClient("DEBUG", "XMLProcessing.getInEntries", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
 						}
 						return null;
 					}
@@ -2193,7 +2192,7 @@ namespace TalbeNix
 						else if(document_date!=null && document_date.Length>0)
 							parameters=parameters+"[document-date='"+document_date+"']";
 						XmlNodeList items = xmlDoc.SelectNodes("/mailbox-response/document-info"+parameters);
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getInEntries", "ECLogger.Client.log.XMLProcessing17", new string[] {items.Count.ToString()}); }
+						lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getInEntries", "ECLogger.Client.log.XMLProcessing17", new string[] {items.Count.ToString()}); }
 						if(items.Count==0) return null;	
 
 						string[,] getInTable = new string[items.Count,12];
@@ -2213,23 +2212,23 @@ namespace TalbeNix
 							getInTable[i,10] = xn.SelectSingleNode("tracking-id").InnerText;
 							getInTable[i,11] = xn.SelectSingleNode("file-name").InnerText;
 						}
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getInEntries", "ECLogger.Client.log.XMLProcessing14", new string[] { fileName }); }
+						lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getInEntries", "ECLogger.Client.log.XMLProcessing14", new string[] { fileName }); }
 						items = null;
 						xmlDoc = null;
 						return getInTable;
 					}
 					catch(System.Threading.ThreadAbortException ex)
 					{
-						lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "DataForm.getInEntries", "ECLogger.Client.log.XMLProcessing21", new string[] {ex.Message}); }
+						lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "DataForm.getInEntries", "ECLogger.Client.log.XMLProcessing21", new string[] {ex.Message}); }
 						xmlDoc=null;
 						return null;
 					}
 					catch(Exception ex)
 					{
-						lock(typeof(ECLogger.ECLogger))
+						lock(typeof(ECLogger))
 						{
-							ECLogger.ECLogger.logClient("WARNING", "XMLProcessing.getInEntries", "ECLogger.Client.log.XMLProcessing20", new string[] { fileName });
-							ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getInEntries", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
+							ECLogger.logClient("WARNING", "XMLProcessing.getInEntries", "ECLogger.Client.log.XMLProcessing20", new string[] { fileName });
+							ECLogger.logClient("DEBUG", "XMLProcessing.getInEntries", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
 						}
 						xmlDoc = null;
 						return null;
@@ -2256,10 +2255,10 @@ namespace TalbeNix
 			string[,] result2=null;
 
 
-			lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getOutEntriesFromArchive", "ECLogger.Client.log.XMLProcessing1", new string[] {fileName}); }
+			lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getOutEntriesFromArchive", "ECLogger.Client.log.XMLProcessing1", new string[] {fileName}); }
 			if(fileName==null || fileName.Length==0)
 			{
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("ERROR", "XMLProcessing.getOutEntriesFromArchive", "ECLogger.Client.log.XMLProcessing2", null); }
+				lock(typeof(ECLogger)) { ECLogger.logClient("ERROR", "XMLProcessing.getOutEntriesFromArchive", "ECLogger.Client.log.XMLProcessing2", null); }
 				return null;
 			}
 			else
@@ -2271,7 +2270,7 @@ namespace TalbeNix
 				}
 				catch (Exception ex)
 				{
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("ERROR", "XMLProcessing.getOutEntriesFromArchive", "ECLogger.Client.log.XMLProcessing22", null); }
+					lock(typeof(ECLogger)) { ECLogger.logClient("ERROR", "XMLProcessing.getOutEntriesFromArchive", "ECLogger.Client.log.XMLProcessing22", null); }
 					shortFileName = null;
 					return null;
 				}
@@ -2281,7 +2280,7 @@ namespace TalbeNix
 				allArchs=util.getDirListing(SharedData.relations_basePath+@"\archiwum", shortFileName+"_");
 				if(allArchs==null || allArchs.Length == 0)
 				{
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("WARNING", "XMLProcessing.getOutEntriesFromArchive", "ECLogger.Client.log.XMLProcessing23", new string[] {SharedData.relations_basePath,shortFileName}); }
+					lock(typeof(ECLogger)) { ECLogger.logClient("WARNING", "XMLProcessing.getOutEntriesFromArchive", "ECLogger.Client.log.XMLProcessing23", new string[] {SharedData.relations_basePath,shortFileName}); }
 					return null;
 				}
 				else
@@ -2298,10 +2297,10 @@ namespace TalbeNix
 						}
 						catch(System.Xml.XmlException ex)
 						{
-							lock(typeof(ECLogger.ECLogger))
+							lock(typeof(ECLogger))
 							{
-								ECLogger.ECLogger.logClient("ERROR", "XMLProcessing.getOutEntriesFromArchive", "ECLogger.Client.log.XMLProcessing11", new string[] { archFile });
-								ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getOutEntriesFromArchive", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
+								ECLogger.logClient("ERROR", "XMLProcessing.getOutEntriesFromArchive", "ECLogger.Client.log.XMLProcessing11", new string[] { archFile });
+								ECLogger.logClient("DEBUG", "XMLProcessing.getOutEntriesFromArchive", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
 							}
 							xmlDoc = null;
 						}
@@ -2309,7 +2308,7 @@ namespace TalbeNix
 						try
 						{
 							XmlNodeList items = xmlDoc.SelectNodes("/document-status-response/document-status-item");
-							lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getOutEntriesFromArchive", "ECLogger.Client.log.XMLProcessing24", new string[] {items.Count.ToString(), archFile}); }
+							lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getOutEntriesFromArchive", "ECLogger.Client.log.XMLProcessing24", new string[] {items.Count.ToString(), archFile}); }
 	
 							for(int i=0; i<items.Count; i++)
 							{
@@ -2361,21 +2360,21 @@ namespace TalbeNix
 									result.Add(temp);
 								}
 							}
-							lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getOutEntriesFromArchive", "ECLogger.Client.log.XMLProcessing25", new string[] {archFile, result.Count.ToString()}); }
+							lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getOutEntriesFromArchive", "ECLogger.Client.log.XMLProcessing25", new string[] {archFile, result.Count.ToString()}); }
 							xmlDoc=null;
 							items = null;
 						}
 						catch(System.Threading.ThreadAbortException ex)
 						{
-							lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "DataForm.getOutEntriesFromArchive", "ECLogger.Client.log.XMLProcessing21", new string[] {ex.Message}); }
+							lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "DataForm.getOutEntriesFromArchive", "ECLogger.Client.log.XMLProcessing21", new string[] {ex.Message}); }
 							xmlDoc=null;
 						}
 						catch(Exception ex)
 						{
-							lock(typeof(ECLogger.ECLogger))
+							lock(typeof(ECLogger))
 							{
-								ECLogger.ECLogger.logClient("WARNING", "XMLProcessing.getOutEntriesFromArchive", "ECLogger.Client.log.XMLProcessing15", new string[] { archFile });
-								ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getOutEntriesFromArchive", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
+								ECLogger.logClient("WARNING", "XMLProcessing.getOutEntriesFromArchive", "ECLogger.Client.log.XMLProcessing15", new string[] { archFile });
+								ECLogger.logClient("DEBUG", "XMLProcessing.getOutEntriesFromArchive", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
 							}
 							xmlDoc = null;
 						}
@@ -2412,10 +2411,10 @@ namespace TalbeNix
 			System.Collections.ArrayList result=new System.Collections.ArrayList();
 			string[,] result2=null;
 
-			lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getInEntriesFromArchive", "ECLogger.Client.log.XMLProcessing1", new string[] { fileName }); }
+			lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getInEntriesFromArchive", "ECLogger.Client.log.XMLProcessing1", new string[] { fileName }); }
 			if(fileName==null || fileName.Length==0)
 			{
-				lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("ERROR", "XMLProcessing.getInEntriesFromArchive", "ECLogger.Client.log.XMLProcessing2", null); }
+				lock(typeof(ECLogger)) { ECLogger.logClient("ERROR", "XMLProcessing.getInEntriesFromArchive", "ECLogger.Client.log.XMLProcessing2", null); }
 				return null;
 			}
 			else
@@ -2427,7 +2426,7 @@ namespace TalbeNix
 				}
 				catch (Exception ex)
 				{
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("ERROR", "XMLProcessing.getInEntriesFromArchive", "ECLogger.Client.log.XMLProcessing22", null); }
+					lock(typeof(ECLogger)) { ECLogger.logClient("ERROR", "XMLProcessing.getInEntriesFromArchive", "ECLogger.Client.log.XMLProcessing22", null); }
 					shortFileName = null;
 					return null;
 				}
@@ -2435,7 +2434,7 @@ namespace TalbeNix
 				allArchs=util.getDirListing(SharedData.relations_basePath+@"\archiwum", shortFileName+"_");
 				if(allArchs==null || allArchs.Length == 0)
 				{
-					lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("WARNING", "XMLProcessing.getInEntriesFromArchive", "ECLogger.Client.log.XMLProcessing23", new string[] { SharedData.relations_basePath, shortFileName }); }
+					lock(typeof(ECLogger)) { ECLogger.logClient("WARNING", "XMLProcessing.getInEntriesFromArchive", "ECLogger.Client.log.XMLProcessing23", new string[] { SharedData.relations_basePath, shortFileName }); }
 					return null;
 				}
 				else
@@ -2452,10 +2451,10 @@ namespace TalbeNix
 						}
 						catch(System.Xml.XmlException ex)
 						{
-							lock(typeof(ECLogger.ECLogger))
+							lock(typeof(ECLogger))
 							{
-								ECLogger.ECLogger.logClient("ERROR", "XMLProcessing.getInEntriesFromArchive", "ECLogger.Client.log.XMLProcessing11", new string[] { archFile });
-								ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getInEntriesFromArchive", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
+								ECLogger.logClient("ERROR", "XMLProcessing.getInEntriesFromArchive", "ECLogger.Client.log.XMLProcessing11", new string[] { archFile });
+								ECLogger.logClient("DEBUG", "XMLProcessing.getInEntriesFromArchive", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
 							}
 							xmlDoc = null;
 						}
@@ -2463,7 +2462,7 @@ namespace TalbeNix
 						try
 						{
 							XmlNodeList items = xmlDoc.SelectNodes("/mailbox-response/document-info");
-							lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getInEntriesFromArchive", "ECLogger.Client.log.XMLProcessing24", new string[] {items.Count.ToString(), archFile}); }
+							lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getInEntriesFromArchive", "ECLogger.Client.log.XMLProcessing24", new string[] {items.Count.ToString(), archFile}); }
 	
 							for(int i=0; i<items.Count; i++)
 							{
@@ -2511,21 +2510,21 @@ namespace TalbeNix
 									result.Add(temp);
 								}
 							}
-							lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getInEntriesFromArchive", "ECLogger.Client.log.XMLProcessing25", new string[] {archFile, result.Count.ToString()}); }
+							lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getInEntriesFromArchive", "ECLogger.Client.log.XMLProcessing25", new string[] {archFile, result.Count.ToString()}); }
 							xmlDoc=null;
 							items = null;
 						}
 						catch(System.Threading.ThreadAbortException ex)
 						{
-							lock(typeof(ECLogger.ECLogger)) { ECLogger.ECLogger.logClient("DEBUG", "DataForm.getInEntriesFromArchive", "ECLogger.Client.log.XMLProcessing19", new string[] {ex.Message}); }
+							lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "DataForm.getInEntriesFromArchive", "ECLogger.Client.log.XMLProcessing19", new string[] {ex.Message}); }
 							xmlDoc=null;
 						}
 						catch(Exception ex)
 						{
-							lock(typeof(ECLogger.ECLogger))
+							lock(typeof(ECLogger))
 							{
-								ECLogger.ECLogger.logClient("WARNING", "XMLProcessing.getInEntriesFromArchive", "ECLogger.Client.log.XMLProcessing20", new string[] { archFile });
-								ECLogger.ECLogger.logClient("DEBUG", "XMLProcessing.getInEntriesFromArchive", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
+								ECLogger.logClient("WARNING", "XMLProcessing.getInEntriesFromArchive", "ECLogger.Client.log.XMLProcessing20", new string[] { archFile });
+								ECLogger.logClient("DEBUG", "XMLProcessing.getInEntriesFromArchive", "ECLogger.Client.log.XMLProcessing6", new string[] {ex.Message, ex.StackTrace});
 							}
 							xmlDoc = null;
 						}
