@@ -32,7 +32,7 @@ namespace System.ServiceProcess
 	{
 		const int SIGTERM = 15, SIGUSR1 = 10, SIGUSR2 = 12;
 		const ulong controlSignals = 1UL << (SIGTERM - 1) | 1UL << (SIGUSR1 - 1) | 1UL << (SIGUSR2 - 1);
-		// How long Start and Stop wait for the service process, in ms.
+		// How long Start, Stop and the control calls wait for the service process, in ms.
 		const int processTimeout = 30000;
 
 		[DllImport("libc")]
@@ -127,7 +127,7 @@ namespace System.ServiceProcess
 		}
 
 		/// <summary>
-		/// <ServiceName><extension> in the folder that holds Mono's registry (its default when MONO_REGISTRY_PATH is not set).
+		/// ServiceName + extension in the folder that holds Mono's registry (its default when MONO_REGISTRY_PATH is not set).
 		/// </summary>
 		private string file(string extension)
 		{
@@ -148,7 +148,8 @@ namespace System.ServiceProcess
 		}
 
 		/// <summary>
-		/// The PID of the service once mono-service waits for a control signal; throws when that does not come.
+		/// The PID of the service once mono-service waits for a control signal (it catches them, and its main thread
+		/// waits in poll, as /proc shows); throws when that does not come.
 		/// </summary>
 		private int waitingForControl()
 		{
@@ -172,7 +173,7 @@ namespace System.ServiceProcess
 		}
 
 		/// <summary>
-		/// /proc/<pid>/<name>, empty when the process has just ended.
+		/// A file of the process in /proc, empty when the process has just ended.
 		/// </summary>
 		private static string procFile(int pid, string name)
 		{
