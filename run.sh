@@ -22,6 +22,34 @@ fi
 trap '[ -z "$xvfb" ] || kill $xvfb' EXIT
 case $name in
 	MELRENEXConnectorService)
+		# the EDI web service stand-in (stubs/EdiService) on EDI_PORT, with its data in run/edi; stop: kill its pid
+		edi_port=${EDI_PORT:-8443}
+		[ -d "$run/edi" ] || cp -r "$root/bin/EdiServiceData" "$run/edi"
+		if ! (: <>"/dev/tcp/localhost/$edi_port") 2>/dev/null; then
+			setsid mono "$root/bin/EdiService.exe" "$edi_port" "$run/edi" >>"$run/EdiService.log" 2>&1 </dev/null &
+			echo $! >"$run/EdiService.pid"; sleep 2
+		fi
+		# a first start writes the connector settings, pointing at the stand-in, as the panel's Save writes them
+		if [ "$(csharp -e 'print(Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\DalneRix\MELRENEXConnector2\authorization") == null)')" = True ]; then
+			csharp -r:"$root/bin/TalbeNix.dll" >/dev/null <<-EOF
+			using TalbeNix;
+			SharedData.setDefaultValues(); SharedData.readConfigFile();
+			var t = new System.Collections.Hashtable();
+			t["authorization_state_ErrorCOnfig_repair"] = false; t["authorization_save"] = true; t["authorization_proxy_enabled"] = false;
+			t["authorization_EDIWebServiceURL"] = "https://localhost:$edi_port/EdiWebService/EDIservice.asmx";
+			t["authorization_loginID"] = "demo"; t["authorization_pass"] = "demo123";
+			t["scheduler_active"] = true; t["scheduler_runningMode"] = "interval"; t["scheduler_runningTimeH"] = 0m; t["scheduler_runningTimeM"] = 1m;
+			t["scheduler_Timer_config"] = new TimerConfig(); t["relations_basePath"] = "$run/base";
+			t["ECLogger.logsBuffering"] = false; t["ECLogger.maxLogLength"] = 500m; t["ECLogger.maxLogLife"] = 21m;
+			t["ECLogger.logger_activityPath"] = "$run/logs/a"; t["ECLogger.logger_activityFilePrefix"] = "activity"; t["ECLogger.logger_activityLevel"] = "INFO";
+			t["ECLogger.logger_errorsPath"] = "$run/logs/e"; t["ECLogger.logger_errorsFilePrefix"] = "error"; t["ECLogger.logger_errorsLevel"] = "WARNING";
+			t["ECLogger.logger_clientPath"] = "$run/logs/c"; t["ECLogger.logger_clientFilePrefix"] = "client"; t["ECLogger.logger_clientLevel"] = "WARNING";
+			t["statusesCount"] = 100m; t["maxStatusesAge"] = 30m; t["documentsDeleteAge"] = 0m; t["StatusesRefresh"] = 1m; t["fileNameFormat"] = "0";
+			t["GenerateStats"] = "0"; t["DeleteStatsAfter"] = 0; t["itemsVisibleCount"] = 100m; t["thread_priority"] = 2;
+			t["tcp_portNumber"] = (decimal)SharedData.tcp_portNumber; t["serviceTimeout"] = 120000m;
+			SharedData.saveParametersToConfig(t, new System.Collections.Hashtable());
+			EOF
+		fi
 		mono-service -l:"$run/$name.lock" -d:"$root/bin" "$exe" "$@" ;;
 	*)
 		cd "$root/bin"; mono "$exe" "$@" ;;
