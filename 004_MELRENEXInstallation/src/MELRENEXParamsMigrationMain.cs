@@ -387,7 +387,7 @@ namespace MELRENEXInstallation
 					string path2 = Application.ExecutablePath;
 					// Takes the folder of the running executable without its trailing backslash,
 					// for example C:\App\x.exe becomes C:\App.
-					path2 = path2.Substring(0,path2.LastIndexOf(@"\"));
+					path2 = path2.Substring(0,path2.LastIndexOf(Path.DirectorySeparatorChar));
 					Process.Start(path2+@"\UpdateApplication.exe");	
 				}
 		}
@@ -629,7 +629,7 @@ namespace MELRENEXInstallation
 				rg=rg.CreateSubKey(@"SOFTWARE\DalneRix");
 
 				string path = Application.ExecutablePath;
-				path = path.Substring(0,path.LastIndexOf(@"\"));
+				path = path.Substring(0,path.LastIndexOf(Path.DirectorySeparatorChar));
 				rg.SetValue(groupName+"_basepath",path + @"\");
 				return true;
 			}

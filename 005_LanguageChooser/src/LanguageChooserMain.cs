@@ -231,12 +231,12 @@ namespace LanguageChooser
 			string pathToApp=Application.ExecutablePath;
 			// Culture resource folders sit in the same directory as the executable, so only the
 			// subfolders of that directory are searched.
-			pathToApp=pathToApp.Substring(0,pathToApp.LastIndexOf(@"\"));
+			pathToApp=pathToApp.Substring(0,pathToApp.LastIndexOf(pf.DirectorySeparatorChar));
 			string[] subdirs=System.IO.Directory.GetDirectories(pathToApp);
 			foreach (string item in subdirs)
 				if(item.Length>item.LastIndexOf(@"\"))
 					{
-					string substring = item.Substring(item.LastIndexOf(@"\")+1);
+					string substring = item.Substring(item.LastIndexOf(pf.DirectorySeparatorChar)+1);
 					try
 					{
 						CultureInfo ci2=new CultureInfo(substring);
