@@ -94,6 +94,7 @@ namespace IUpdateLib
       SUCCESS,
       START,
       SELF,
+      IMPORTANTINFO,
     }
   }
 }

@@ -16,6 +16,11 @@ namespace UpdateLib
 		private ILoger					loger;
 		private TimeSpan				ts = new TimeSpan(0,0,60);
 
+		public AppOperations(ILoger l)
+		{
+			loger = l;
+		}
+
 		public void ApplicationStop(string filename, VersionInfo vi)	  
 		{
 			

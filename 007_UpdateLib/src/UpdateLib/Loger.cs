@@ -169,6 +169,9 @@ namespace UpdateLib
         case LogStruct.errorType.SELF:
           li.type = LogType.SELF;
           break;
+        case LogStruct.errorType.IMPORTANTINFO:
+          li.type = LogType.SUCCESS;
+          break;
       }
       li.method = logStruct.method;
       li.stack = logStruct.stack;

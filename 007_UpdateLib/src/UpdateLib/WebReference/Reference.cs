@@ -37,4 +37,42 @@ namespace UpdateLib.WebReference {
             }
         }
     }
+
+    [GeneratedCodeAttribute("System.Web.Services", "2.0.50727.42")]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    public class GetActualVersionCompletedEventArgs : AsyncCompletedEventArgs {
+        private object[] results;
+        
+        internal GetActualVersionCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+
+        public VersionInfoResult Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((VersionInfoResult)(this.results[0]));
+            }
+        }
+    }
+
+    [GeneratedCodeAttribute("System.Web.Services", "2.0.50727.42")]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    public class GetFileCompletedEventArgs : AsyncCompletedEventArgs {
+        private object[] results;
+        
+        internal GetFileCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+
+        public ObjectResult Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((ObjectResult)(this.results[0]));
+            }
+        }
+    }
 }
