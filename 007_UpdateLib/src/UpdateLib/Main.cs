@@ -578,7 +578,7 @@ namespace UpdateLib
             foreach( FileInfo file in files)
             {
                 string tempstring = file.FullName.Remove( 0, dir.FullName.Length+1);
-                int index = tempstring.LastIndexOf( "\\");
+                int index = tempstring.LastIndexOf( Path.DirectorySeparatorChar);
                 if( index < 0)
                     index = 0;
                         
@@ -641,8 +641,8 @@ namespace UpdateLib
                 if( Directory.Exists( baseDir + "tmp"))
                     Directory.Delete( baseDir + "tmp", true);
                 
-                if( File.Exists( baseDir + "deploy.xml"))
-                    File.Delete( baseDir + "deploy.xml");
+                if( File.Exists( baseDir + "Deploy.xml"))
+                    File.Delete( baseDir + "Deploy.xml");
             }
             catch( Exception e)
             {
