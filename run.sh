@@ -23,6 +23,10 @@ trap '[ -z "$xvfb" ] || kill $xvfb' EXIT
 case $name in
 	MELRENEXConnectorService)
 		mono-service -l:"$run/$name.lock" -d:"$root/bin" "$exe" "$@" ;;
+	UpdateApplication)  # the watchdog's starter asks the update stand-in, which runs as long as the watchdog
+		mono "$root/bin/UpdateService.exe" "https://localhost:${UPDATE_PORT:-8444}/" "$root/bin/UpdateServiceRelease" "$run/UpdateService.log" & stub=$!
+		trap '[ -z "$xvfb" ] || kill $xvfb; kill $stub' EXIT
+		cd "$root/bin"; mono "$exe" "$@" ;;
 	*)
 		cd "$root/bin"; mono "$exe" "$@" ;;
 esac
