@@ -3,6 +3,7 @@ using Xunit;
 
 namespace FrontEnd.Tests
 {
+	[Collection("Updater registry")]
 	public class UpdaterForUpdaterTests
 	{
 		static readonly string[] Files = { "UpdateStarterForService.exe", "UpdateLib.dll", "UpdateApplication.exe" };
@@ -33,6 +34,20 @@ namespace FrontEnd.Tests
 			Assert.Equal("new starter", File.ReadAllText(b + "UpdateStarterForService.exe"));
 			Assert.Equal("new lib", File.ReadAllText(b + "UpdateLib.dll"));
 			Assert.Equal(File.ReadAllBytes(Path.Combine(Helpers.TestBin, "UpdaterForUpdater.exe")), File.ReadAllBytes(b + "UpdateApplication.exe"));
+			Assert.Empty(Directory.GetFiles(b, "*_old.*"));
+			Assert.Empty(Directory.GetFiles(b, "*_new.*"));
+		}
+
+		[Fact]
+		public void PutsTheOldFilesBackWhenANewOneIsMissing()
+		{
+			string b = Prepare();
+			File.WriteAllText(b + "UpdateStarterForService_new.exe", "new starter");
+			File.WriteAllText(b + "UpdateApplication_new.exe", "new watchdog");
+
+			Helpers.RunExe("UpdaterForUpdater.exe", "session-2 " + b);
+
+			foreach (string f in Files) Assert.Equal("old " + f, File.ReadAllText(b + f));
 			Assert.Empty(Directory.GetFiles(b, "*_old.*"));
 			Assert.Empty(Directory.GetFiles(b, "*_new.*"));
 		}
