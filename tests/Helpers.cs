@@ -3,6 +3,9 @@ using System.Diagnostics;
 using System.IO;
 using Microsoft.Win32;
 
+// The programs under test share one Mono registry (files that each process caches): one test at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace FrontEnd.Tests
 {
 	// Shared by the tests: temp folders, the Mono registry that tests/run.sh gives them, and programs started as a user starts them.
