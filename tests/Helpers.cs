@@ -1,7 +1,14 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using Microsoft.Win32;
+
+// The parts keep their state in statics and share one registry per run: tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace FrontEnd.Tests
 {
@@ -35,6 +42,56 @@ namespace FrontEnd.Tests
 				if (!p.WaitForExit(timeoutMs)) { p.Kill(); throw new TimeoutException(exe); }
 				return output;
 			}
+		}
+
+		// The first port from `from` on that nothing listens on (loopback).
+		public static int FreePort(int from)
+		{
+			for (int port = from; ; port++)
+			{
+				try
+				{
+					TcpListener l = new TcpListener(IPAddress.Loopback, port);
+					l.Start();
+					l.Stop();
+					return port;
+				}
+				catch (SocketException) { }
+			}
+		}
+
+		// Python's smtpd debugging server: prints every mail it receives.
+		public class Sink : IDisposable
+		{
+			public Process Process;
+			StringBuilder output = new StringBuilder();
+			public string Output { get { lock (output) return output.ToString(); } }
+			public void Add(string line) { if (line != null) lock (output) output.AppendLine(line); }
+			public bool WaitFor(string text, int timeoutMs)
+			{
+				for (int waited = 0; !Output.Contains(text); waited += 500)
+				{
+					if (waited > timeoutMs) return false;
+					Thread.Sleep(500);
+				}
+				return true;
+			}
+			public void Dispose() { try { Process.Kill(); } catch (InvalidOperationException) { } Process.Dispose(); }
+		}
+
+		public static Sink StartSmtpSink(int port)
+		{
+			ProcessStartInfo psi = new ProcessStartInfo("/usr/bin/python3", "-u -m smtpd -n -c DebuggingServer localhost:" + port);
+			psi.UseShellExecute = false;
+			psi.RedirectStandardOutput = true;
+			psi.RedirectStandardError = true;
+			Sink sink = new Sink();
+			sink.Process = Process.Start(psi);
+			sink.Process.OutputDataReceived += (s, e) => sink.Add(e.Data);
+			sink.Process.ErrorDataReceived += (s, e) => sink.Add(e.Data);
+			sink.Process.BeginOutputReadLine();
+			sink.Process.BeginErrorReadLine();
+			return sink;
 		}
 	}
 }

@@ -38,8 +38,6 @@ namespace TalbeNix
 				tcpc.Connect("localhost", port);
 				ns = tcpc.GetStream();
 				ns.Write(SharedData.convertToByteArray("abcdef"),0,5);
-				for(int i=0;!(flagService = ns.DataAvailable) && i<5;i++) 
-				Thread.Sleep(1000);
 				ns.Flush();
 				ns.Close();
 				tcpc.Close();
@@ -65,8 +63,6 @@ namespace TalbeNix
 					tcpc.Connect("localhost", port);
 					ns = tcpc.GetStream();
 					ns.Write(SharedData.convertToByteArray("abcdef"),0,5);
-					for(int i=0;!(flagService = ns.DataAvailable) && i <5;i++)
-					System.Threading.Thread.Sleep(1000);
 					ns.Close();
 					tcpc.Close();
 				}catch{

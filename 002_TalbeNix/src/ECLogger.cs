@@ -344,6 +344,7 @@ namespace TalbeNix
       }
       finally
       {
+        if (key != null) key.Close();
         checker = null;
         buf = null;
         key = null;
@@ -549,7 +550,7 @@ namespace TalbeNix
         // If the open file already carries this minute's name, no rotation happens. Reopening
         // would only append to the same file, so a full file can keep growing until the minute
         // changes.
-        if (!fileToWrite.Equals(logger_errorsPath + @"\" + logger_errorsFilePrefix + "-" + datepart + ".log"))
+        if (!Path.GetFileName(fileToWrite).Equals(logger_errorsFilePrefix + "-" + datepart + ".log"))
         {
           System.IO.FileInfo fi = new FileInfo(fsE.Name);
           if (fi.Length > maxLogLength*1024)
@@ -773,7 +774,7 @@ namespace TalbeNix
       {
         datepart = DateTime.Now.ToString("yyyy-MM-dd-HH-mm", DateTimeFormatInfo.InvariantInfo);
         string fileToWrite = fsA.Name;
-        if (!fileToWrite.Equals(logger_activityPath + @"\" + logger_activityFilePrefix + "-" + datepart + ".log"))
+        if (!Path.GetFileName(fileToWrite).Equals(logger_activityFilePrefix + "-" + datepart + ".log"))
         {
           System.IO.FileInfo fi = new FileInfo(fsA.Name);
           if (fi.Length > maxLogLength*1024)
@@ -976,8 +977,15 @@ namespace TalbeNix
       return temp;
     }
     
+    /// <summary>
+    /// When mail alerts are enabled, hands the entry's table row to MailerThread; entries below
+    /// the alert level give an empty row, which the mailer ignores. The mailer's own entries are
+    /// not mailed, so a failing or logging mailer cannot feed itself.
+    /// </summary>
     public static bool sendEmailAlert(string date, string level, string obj, string message)
     {
+      if (logger_mailalerts_enabled && message != null && obj != "MailerThread")
+        MailerThread.createInstance(rm).addMessage(addEmailAlertToTable(date, level, obj, message));
       return true;
     }
 
@@ -1158,7 +1166,7 @@ namespace TalbeNix
       {
         datepart = DateTime.Now.ToString("yyyy-MM-dd-HH-mm", DateTimeFormatInfo.InvariantInfo);
         string fileToWrite = fsC.Name;
-        if (!fileToWrite.Equals(logger_clientPath + @"\" + logger_clientFilePrefix + "-" + datepart + ".log"))
+        if (!Path.GetFileName(fileToWrite).Equals(logger_clientFilePrefix + "-" + datepart + ".log"))
         {
           System.IO.FileInfo fi = new FileInfo(fsC.Name);
           if (fi.Length > maxLogLength*1024)

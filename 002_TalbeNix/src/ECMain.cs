@@ -79,7 +79,7 @@ namespace TalbeNix
 			if (SharedData.am_I_server == false)
 			{
 				DelegateClient dc = DelegateClient.getDelegateClient();
-				dc.SetCulture(" fddafGRYJK");
+				dc.SetCulture("<CULTURE_KEY>");
 			}
 		}
 		public void setServiceCulture()
@@ -515,7 +515,7 @@ namespace TalbeNix
 					else
 					{
 						if (ECODservice.Status == ServiceControllerStatus.Running)
-							serviceStatus = DelegateClient.getDelegateClient().getStatus("sxdscb g");
+							serviceStatus = DelegateClient.getDelegateClient().getStatus("<STATUS_KEY>");
 						// Only non-null entries from the service overwrite local ones.
 						if (serviceStatus != null)
 						{
@@ -543,7 +543,7 @@ namespace TalbeNix
 		{
 			bool result = SharedData.changeEncoding(relations);
 			if (!SharedData.am_I_server)
-				DelegateClient.getDelegateClient().ChangeEncoding("sdfaf gadfg");
+				DelegateClient.getDelegateClient().ChangeEncoding("<ENCODING_KEY>");
 			return result;
 		}
 
@@ -563,7 +563,7 @@ namespace TalbeNix
 				// Params are sent only when the service is not stopped, since a stopped one has no
 				// listener.
 				if (srvc.Status != ServiceControllerStatus.Stopped)
-					DelegateClient.getDelegateClient().SetParams("ssaddfsxddh ");
+					DelegateClient.getDelegateClient().SetParams("<PARAMS_KEY>");
 			}
 			return result;
 		}
@@ -581,7 +581,7 @@ namespace TalbeNix
 				SharedData.scheduler_changedSettings = true;
 			}
 			else
-				DelegateClient.getDelegateClient().runWorkerNow("dffdgfjgh fdhghs");
+				DelegateClient.getDelegateClient().runWorkerNow("<RUN_WORKER_KEY>");
 		}
 
 	}

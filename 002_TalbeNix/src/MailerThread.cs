@@ -137,7 +137,9 @@ namespace TalbeNix
                                       // SmtpMail.SmtpServer is static and process-wide, so it is
                                       // set again before every attempt to pick up changed
                                       // settings.
-                                      SmtpMail.SmtpServer = ECLogger.logger_mailalerts_smtpserver;
+                                      // The server setting may name a port: "host:port".
+                                      string[] server = ECLogger.logger_mailalerts_smtpserver.Split(':');
+                                      SmtpMail.SmtpServer = server[0];
                                       MailMessage mail = new MailMessage();
                                       mail = new MailMessage();
                                       mail.From = ECLogger.logger_mailalerts_from;
@@ -159,6 +161,8 @@ namespace TalbeNix
                                           content + 
                                           "</table></body></html>";
                                       
+                                      if(server.Length > 1)
+                                          mail.Fields.Add("http://schemas.microsoft.com/cdo/configuration/smtpserverport", server[1]);
                                       // Authentication is passed through CDO configuration fields,
                                       // since System.Web.Mail has no credential property.
                                       if(p_mailalerts_Auth)

@@ -622,7 +622,7 @@ namespace TalbeNix
 
                 // Locking on relations throws if the table has not been created yet, which returns
                 // false through the outer handler.
-                lock (relations)
+                lock (SharedData.relations)
                 {
 
                     int length = p_relations.GetLength(0);
@@ -641,7 +641,7 @@ namespace TalbeNix
                             for (int j = 0; j < length; j++)
                             {
                                 string str = p_relations[j, 0];
-                                if (keySubkeys[i].Equals(str))
+                                if (String.Compare(keySubkeys[i], str, true) == 0)
                                 {
                                     found = true;
                                     break;
@@ -671,7 +671,7 @@ namespace TalbeNix
                         {
                             insertNew = true;
                             for (int j = 0; j < keySubkeys.Length; j++)
-                                if (keySubkeys[j].Equals(id_rel))
+                                if (String.Compare(keySubkeys[j], id_rel, true) == 0)
                                 {
                                     insertNew = false;
                                     break;

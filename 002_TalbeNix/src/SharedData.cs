@@ -663,6 +663,8 @@ namespace TalbeNix
                     }
                     tempTab = null;
                     tempTemp = null;
+                    tempReg.Close();
+                    reg.Close();
                     return true;
                 }
                 catch
@@ -684,7 +686,9 @@ namespace TalbeNix
         public static void setDefaultValues()
         {
             if (monitor == null) monitor = new object();
-            relations = new Hashtable();
+            // Relation ids are registry key names, which are not case-sensitive (Mono's registry
+            // gives them back in lower case).
+            relations = new Hashtable(StringComparer.OrdinalIgnoreCase);
             listOfRelIDs = null;
             actualState = stateStarting;
             lastState = stateStarting;
@@ -1176,7 +1180,7 @@ namespace TalbeNix
 		
         /// <summary>
         /// Writes only the encodings from rel to the registry and to the in-memory relations table.
-        /// rel must use the same five-entries-per-relation layout as saveParametersToConfig.
+        /// rel uses the "id&lt;i&gt;" and "&lt;id&gt;_encoding" keys of saveParametersToConfig.
         /// </summary>
         public static bool changeEncoding(Hashtable rel)
 		{
@@ -1203,16 +1207,15 @@ namespace TalbeNix
 
 				lock(SharedData.relations)
 				{
-					// rel holds five entries per relation: "id<i>", "<id>" (folder),
-					// "<id>_is_blocked", "<id>_Endline" and "<id>_encoding". Count/5 is therefore
-					// the number of relations; for example, 15 entries give ids id0 to id2. Any
-					// extra entry changes that count.
-					for(int i=0; i< tempCount/5; i++)
+					// rel holds "id<i>" for each relation i = 0, 1, ... and, per id, at least
+					// "<id>_encoding"; the loop ends at the first missing "id<i>".
+					for(int i=0; rel.ContainsKey("id" + i); i++)
 					{
 						tempID = (String)rel["id" + i];
 						
 						tmpReg = reg.CreateSubKey("relations\\list\\" + tempID);
 						tmpReg.SetValue("encoding", (String)rel[tempID+"_encoding"]);
+						tmpReg.Close();
 		
 						// Only relations already loaded in memory are updated. New ids reach the
 						// registry but not the table.
@@ -1359,6 +1362,9 @@ namespace TalbeNix
 					temp = null;
 				}
 				
+				// Each key is closed before the next is opened: closing writes it out at once, so
+				// the service, told right after the save, reads the new values.
+				tmpReg.Close();
 				tmpReg = SharedData.reg.CreateSubKey("scheduler");
 				tmpReg.SetValue("active", (bool)tab["scheduler_active"]);
 				SharedData.scheduler_active = (bool)tab["scheduler_active"];
@@ -1401,6 +1407,7 @@ namespace TalbeNix
                 // settings.
                 SharedData.scheduler_changedSettings = true;           
 
+				tmpReg.Close();
 				tmpReg = SharedData.reg.CreateSubKey("relations");
 				tmpReg.SetValue("basePath", (String)tab["relations_basePath"]);
 				
@@ -1412,6 +1419,7 @@ namespace TalbeNix
 					{
 						tempID = (String)rel["id" + i];
 						
+						tmpReg.Close();
 						tmpReg = SharedData.reg.CreateSubKey("relations\\list\\" + tempID);
 						tmpReg.SetValue("folder", (String)rel[tempID]);
 						tmpReg.SetValue("is_blocked", (bool)rel[tempID+"_is_blocked"]);
@@ -1427,6 +1435,7 @@ namespace TalbeNix
 					}
 				}
 				
+				tmpReg.Close();
 				tmpReg = SharedData.reg.CreateSubKey("logger");
 				tmpReg.SetValue("logsBuffering", (bool)tab["ECLogger.logsBuffering"]);
 				// Numeric logger and retention values are stored as double, which the registry API
@@ -1475,8 +1484,9 @@ namespace TalbeNix
                 SharedData.itemsVisibleCount = (int)(decimal)tab["itemsVisibleCount"];
                 reg.SetValue("itemsVisibleCount", (double)(decimal)tab["itemsVisibleCount"]);
 				
+				tmpReg.Close();
 				tmpReg = reg.CreateSubKey("thread");
-				tmpReg.SetValue("priority", ((int)tab["thread_priority"]).ToString());
+				if (tab["thread_priority"] != null) tmpReg.SetValue("priority", ((int)tab["thread_priority"]).ToString());
 
                SharedData.tcp_portNumber = (int)(decimal)tab["tcp_portNumber"];
                 // The port is stored as decimal, which the registry also writes as text.
@@ -1780,6 +1790,7 @@ namespace TalbeNix
                 RegistryKey tempReg = Registry.LocalMachine;
                 tempReg = tempReg.OpenSubKey("SOFTWARE\\DalneRix\\MELRENEXConnector2\\Languages");
                 string culture = (string)tempReg.GetValue("Language");
+                tempReg.Close();
 
                 return new System.Globalization.CultureInfo(culture, true);
             }

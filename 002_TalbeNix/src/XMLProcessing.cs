@@ -21,7 +21,7 @@ namespace TalbeNix
 
 		/// <summary>
 		/// Builds a 14-column table for the relation file. Columns 0 and 2 to 10 come from the XML.
-		/// Columns 1 and 11 to 13 come from WorkerConfig.relations, and each has its own fallback.
+		/// Columns 1 and 11 to 13 come from SharedData.relations, and each has its own fallback.
 		/// Returns null when the name is empty, the file is missing, the file does not parse, or
 		/// any relation lacks a required element.
 		/// </summary>
@@ -80,9 +80,9 @@ namespace TalbeNix
 						lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", metodaNazwa, "ECLogger.Activities.log.XMLProcessing6", new string[] {items.Count.ToString()}); }
 						getRelationsTable = new string[items.Count,14];
 						int i = 0;
-						// WorkerConfig.relations is locked for the whole loop, so all the lookups
+						// SharedData.relations is locked for the whole loop, so all the lookups
 						// for the whole table see the settings in one state.
-						lock(WorkerConfig.relations)
+						lock(SharedData.relations)
 						{
 							foreach(XmlNode xn in items)
 							{
@@ -102,16 +102,16 @@ namespace TalbeNix
 									// returns null and ToString throws. The catch then builds the
 									// default folder as basePath\direction_type_id, for example
 									// "...\\OUT_ORDERS_17".
-									getRelationsTable[i,1] = WorkerConfig.relations[getRelationsTable[i,0]].ToString();
+									getRelationsTable[i,1] = SharedData.relations[getRelationsTable[i,0]].ToString();
 								}
 								catch(Exception ex)
 								{
-									getRelationsTable[i,1] = WorkerConfig.relations_basePath+@"\"+getRelationsTable[i,2]+"_"+getRelationsTable[i,4]+"_"+getRelationsTable[i,0];
+									getRelationsTable[i,1] = SharedData.relations_basePath+@"\"+getRelationsTable[i,2]+"_"+getRelationsTable[i,4]+"_"+getRelationsTable[i,0];
 								}
 								try
 								{
 									// An unset blocked flag means the relation is not blocked.
-									getRelationsTable[i,11] = WorkerConfig.relations[getRelationsTable[i,0]+"_is_blocked"].ToString();
+									getRelationsTable[i,11] = SharedData.relations[getRelationsTable[i,0]+"_is_blocked"].ToString();
 								}
 								catch(Exception ex)
 								{
@@ -120,10 +120,10 @@ namespace TalbeNix
 								try
 								{
 									// An encoding that is empty or unset both fall back to UTF-8.
-									if(WorkerConfig.relations[getRelationsTable[i,0]+"_encoding"].ToString().Equals(""))
+									if(SharedData.relations[getRelationsTable[i,0]+"_encoding"].ToString().Equals(""))
 										getRelationsTable[i,12] = "UTF-8";
 									else
-										getRelationsTable[i,12] = WorkerConfig.relations[getRelationsTable[i,0]+"_encoding"].ToString();
+										getRelationsTable[i,12] = SharedData.relations[getRelationsTable[i,0]+"_encoding"].ToString();
 								}
 								catch(Exception ex)
 								{
@@ -133,10 +133,10 @@ namespace TalbeNix
 								{
 									// An Endline value that is empty or unset both fall back to
 									// "0".
-									if(WorkerConfig.relations[getRelationsTable[i,0]+"_Endline"].ToString().Equals(""))
+									if(SharedData.relations[getRelationsTable[i,0]+"_Endline"].ToString().Equals(""))
 										getRelationsTable[i,13] = "0";
 									else
-										getRelationsTable[i,13] = WorkerConfig.relations[getRelationsTable[i,0]+"_Endline"].ToString();
+										getRelationsTable[i,13] = SharedData.relations[getRelationsTable[i,0]+"_Endline"].ToString();
 								}
 								catch(Exception ex)
 								{
@@ -694,11 +694,11 @@ namespace TalbeNix
 					oldTabLength=oldMbTab.GetLength(0);
 				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.getMailboxResponseTable", "ECLogger.Activities.log.XMLProcessing22", new string[] {oldTabLength.ToString()}); }
 
-				lock(typeof(ECLogger))  { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing23", new string[] {WorkerConfig.maxStatusesAge.ToString()}); }
+				lock(typeof(ECLogger))  { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing23", new string[] {SharedData.maxStatusesAge.ToString()}); }
 
 				System.DateTime today = System.DateTime.Now;
 				// get extreme (the oldest) allowable date
-				today = today.AddDays(-WorkerConfig.maxStatusesAge);
+				today = today.AddDays(-SharedData.maxStatusesAge);
 				// convert that date to string
 				dataUsunEnd = today.ToString("yyyy-MM-dd HH:mm:ss", DateTimeFormatInfo.InvariantInfo);
 
@@ -779,7 +779,7 @@ namespace TalbeNix
 
 
 					lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing28", new string[] {replaceNumber.ToString()}); }
-					lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing29", new string[] {WorkerConfig.statusesCount.ToString()}); }
+					lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing29", new string[] {SharedData.statusesCount.ToString()}); }
 
 					// no. of different documents from new table
 					int differentDocuments = tmpTab.GetLength(0)-replaceNumber;
@@ -796,9 +796,9 @@ namespace TalbeNix
 					// newest 10 old rows are kept and the oldest 20 are archived. If there had
 					// been 100 or more new rows, all old rows would be archived and every new row
 					// would be kept, even past the limit.
-					if(allDocuments>WorkerConfig.statusesCount)
+					if(allDocuments>SharedData.statusesCount)
 					{
-						if(differentDocuments>=WorkerConfig.statusesCount)
+						if(differentDocuments>=SharedData.statusesCount)
 						{
 							lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing30", null); }
 							copyOldDatasets = false;
@@ -810,7 +810,7 @@ namespace TalbeNix
 							lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList", "ECLogger.Activities.log.XMLProcessing31", null); }
 							copyOldDatasets = true;
 							copyNewDatasets = false;
-							allDocuments = WorkerConfig.statusesCount;
+							allDocuments = SharedData.statusesCount;
 						}
 					}
 					else
@@ -956,7 +956,7 @@ namespace TalbeNix
 					// The archive prefix is the list path made relative to the base path, with its
 					// last four characters removed, for example "IN_ORDERS_17.xml" becomes
 					// "IN_ORDERS_17". This assumes a four-character extension.
-					string relPath = util.removePath(archFileName, WorkerConfig.relations_basePath);
+					string relPath = util.removePath(archFileName, SharedData.relations_basePath);
 					relPath = relPath.Substring(0, relPath.Length-4);
 					upgradeReceivedDocumentList_Archive(relPath, docListToArchive, fileNameFormat);
 					relPath = null;
@@ -1009,7 +1009,7 @@ namespace TalbeNix
 						ECLogger.logActivities("INFO", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing49", null);
 					}
 					int oldCount = 0;
-					oldFileName = util.getLastFileName(WorkerConfig.relations_basePath+@"\archiwum", prefix+"_");
+					oldFileName = util.getLastFileName(SharedData.relations_basePath+@"\archiwum", prefix+"_");
 					if(oldFileName!=null && oldFileName.Length>0)
 					{
 						xmlDoc = new XmlDataDocument();
@@ -1021,7 +1021,7 @@ namespace TalbeNix
 							// An archive file is only extended while it holds fewer than
 							// maxEntriesInArchiveFile entries. If it is full or empty, oldFileName
 							// is cleared, so no backup is made and the rows start a new file.
-							if(items!=null && items.Count>0 && items.Count<WorkerConfig.maxEntriesInArchiveFile)
+							if(items!=null && items.Count>0 && items.Count<SharedData.maxEntriesInArchiveFile)
 							{
 								lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing50", new string[] {oldFileName,items.Count.ToString()}); }
 								allOldDocuments = XMLProcessing.getMailboxResponseTableFromFile(oldFileName, fileNameFormat);
@@ -1084,7 +1084,7 @@ namespace TalbeNix
 					// latest. The archive file name depends on both.
 					allDocuments = util.sortTables(allDocuments, 10);
 
-					helpFileName=util.getRandomFileName(WorkerConfig.relations_basePath+@"\temp\");
+					helpFileName=util.getRandomFileName(SharedData.relations_basePath+@"\temp\");
 					lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing54", new string[] {helpFileName}); }
 					try
 					{
@@ -1143,11 +1143,11 @@ namespace TalbeNix
 					// backup
 					if(oldFileName!=null)
 					{
-						string relativeOldFileName = util.removePath(oldFileName, WorkerConfig.relations_basePath+@"\archiwum");
+						string relativeOldFileName = util.removePath(oldFileName, SharedData.relations_basePath+@"\archiwum");
 						// A backup of the archive file that is about to be extended is made before
 						// the copy overwrites it. If the backup fails, that is only logged and the
 						// copy still goes ahead.
-						if(util.createBackupFiles(WorkerConfig.relations_basePath+@"\archiwum", relativeOldFileName))
+						if(util.createBackupFiles(SharedData.relations_basePath+@"\archiwum", relativeOldFileName))
 						{
 							lock(typeof(ECLogger)) { ECLogger.logActivities("INFO", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing60", new string[] {relativeOldFileName}); }
 						}
@@ -1161,7 +1161,7 @@ namespace TalbeNix
 					try
 					{
 						// wstaaw help file do archiwum
-						archFileName=WorkerConfig.relations_basePath+@"\archiwum\"+prefix
+						archFileName=SharedData.relations_basePath+@"\archiwum\"+prefix
 							+"_"+allDocuments[0,10].Substring(0, 10)+"_"+allDocuments[allDocuments.GetLength(0)-1,10].Substring(0, 10)+".xml";
 						File.Copy(helpFileName, archFileName, true);
 						lock(typeof(ECLogger)) { ECLogger.logActivities("INFO", "XMLProcessing.upgradeReceivedDocumentList_Archive", "ECLogger.Activities.log.XMLProcessing62", new string[] {archFileName}); }
@@ -1427,13 +1427,13 @@ namespace TalbeNix
 					oldMbXmlDoc = null;
 				}
 			}
-			lock(typeof(ECLogger))  { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing83", new string[] {WorkerConfig.maxStatusesAge.ToString()}); }
+			lock(typeof(ECLogger))  { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing83", new string[] {SharedData.maxStatusesAge.ToString()}); }
 
 			docListToArchive = new ArrayList();
 
 			System.DateTime today = System.DateTime.Now;
 			// get extreme (the oldest) allowable date
-			today = today.AddDays(-WorkerConfig.maxStatusesAge);
+			today = today.AddDays(-SharedData.maxStatusesAge);
 			// convert that date to string
 			string dataUsunEnd = today.ToString("yyyy-MM-dd HH:mm:ss", DateTimeFormatInfo.InvariantInfo);
 
@@ -1498,7 +1498,7 @@ namespace TalbeNix
 					}
 				}
 				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing88", new string[] {replaceNumber.ToString()}); }
-				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing89", new string[] {WorkerConfig.statusesCount.ToString()}); }
+				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing89", new string[] {SharedData.statusesCount.ToString()}); }
 
 				// no. of different documents from new table
 				int differentDocuments = tmpTab.GetLength(0)-replaceNumber;
@@ -1510,9 +1510,9 @@ namespace TalbeNix
 				bool copyOldDatasets = true;
 				bool copyNewDatasets = true;
 
-				if(allDocuments>WorkerConfig.statusesCount)
+				if(allDocuments>SharedData.statusesCount)
 				{
-					if(differentDocuments>=WorkerConfig.statusesCount)
+					if(differentDocuments>=SharedData.statusesCount)
 					{
 						lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing30", null); }
 						copyOldDatasets = false;
@@ -1524,7 +1524,7 @@ namespace TalbeNix
 						lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList", "ECLogger.Activities.log.XMLProcessing31", null); }
 						copyOldDatasets = true;
 						copyNewDatasets = false;
-						allDocuments = WorkerConfig.statusesCount;
+						allDocuments = SharedData.statusesCount;
 					}
 				}
 				else
@@ -1659,7 +1659,7 @@ namespace TalbeNix
 
 			if(docListToArchive!=null && docListToArchive.Count>0)
 			{
-				string relPath = util.removePath(archFileName, WorkerConfig.relations_basePath);
+				string relPath = util.removePath(archFileName, SharedData.relations_basePath);
 				// The prefix is derived the same way as for received documents: the path is made
 				// relative and the four-character extension is cut off.
 				relPath = relPath.Substring(0, relPath.Length-4);
@@ -1701,7 +1701,7 @@ namespace TalbeNix
 					ECLogger.logActivities("INFO", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing107", null);
 				}
 				int oldCount = 0;
-				oldFileName = util.getLastFileName(WorkerConfig.relations_basePath+@"\archiwum", prefix+"_");
+				oldFileName = util.getLastFileName(SharedData.relations_basePath+@"\archiwum", prefix+"_");
 				if(oldFileName!=null && oldFileName.Length>0)
 				{
 					xmlDoc = new XmlDataDocument();
@@ -1710,7 +1710,7 @@ namespace TalbeNix
 					{
 						xmlDoc.Load(oldFileName);
 						items = xmlDoc.SelectNodes("/document-status-response/document-status-item");
-						if(items!=null && items.Count>0 && items.Count<WorkerConfig.maxEntriesInArchiveFile)
+						if(items!=null && items.Count>0 && items.Count<SharedData.maxEntriesInArchiveFile)
 						{
 							lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing108", new string[] {oldFileName,items.Count.ToString()}); }
 							allOldDocuments = new string[items.Count,14];
@@ -1788,7 +1788,7 @@ namespace TalbeNix
 				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing112", null); }
 				allDocuments = util.sortTables(allDocuments, 13);
 
-				helpFileName=util.getRandomFileName(WorkerConfig.relations_basePath+@"\temp\");
+				helpFileName=util.getRandomFileName(SharedData.relations_basePath+@"\temp\");
 				lock(typeof(ECLogger)) { ECLogger.logActivities("DEBUG", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing54", new string[] {helpFileName}); }
 				try
 				{
@@ -1846,8 +1846,8 @@ namespace TalbeNix
 				// backup
 				if(oldFileName!=null)
 				{
-					string relativeOldFileName = util.removePath(oldFileName, WorkerConfig.relations_basePath+@"\archiwum");
-					if(util.createBackupFiles(WorkerConfig.relations_basePath+@"\archiwum", relativeOldFileName))
+					string relativeOldFileName = util.removePath(oldFileName, SharedData.relations_basePath+@"\archiwum");
+					if(util.createBackupFiles(SharedData.relations_basePath+@"\archiwum", relativeOldFileName))
 					{
 						lock(typeof(ECLogger)) { ECLogger.logActivities("INFO", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing118", new string[] {relativeOldFileName}); }
 					}
@@ -1861,7 +1861,7 @@ namespace TalbeNix
 				try
 				{
 					// wstaaw help file do archiwum
-					archFileName=WorkerConfig.relations_basePath+@"\archiwum\"+prefix
+					archFileName=SharedData.relations_basePath+@"\archiwum\"+prefix
 						+"_"+allDocuments[0,10].Substring(0, 10)+"_"+allDocuments[allDocuments.GetLength(0)-1,10].Substring(0, 10)+".xml";
 					File.Copy(helpFileName, archFileName, true);
 					lock(typeof(ECLogger)) { ECLogger.logActivities("INFO", "XMLProcessing.upgradeStatusesList_Archive", "ECLogger.Activities.log.XMLProcessing120", new string[] {archFileName}); }
