@@ -3,6 +3,7 @@ using System.ServiceProcess;
 using System.Threading;
 using System.Windows.Forms;
 using FenriRen;
+using Microsoft.Win32;
 using TalbeNix;
 using Xunit;
 
@@ -26,6 +27,8 @@ namespace FrontEnd.Tests
 			Helpers.SetValues(Key + @"\relations", "basePath", d + "base");
 			Helpers.SetValues(Key + @"\logger", "activitiesPath", d + "a", "errorsPath", d + "e", "clientPath", d + "c");
 			Helpers.SetValues(Key, "tcp_portNumber", Helpers.FreePort(14600).ToString());
+			// a service that ran before left its port for clients there; the panel's client would follow it
+			Registry.LocalMachine.DeleteSubKeyTree(Key + @"\TMPValues", false);
 
 			// ECMain is one per process: an instance made by another test gets the controller the panel gives it
 			ServiceController sc = new ServiceController();
@@ -49,8 +52,7 @@ namespace FrontEnd.Tests
 				panel.ec.stopClient();
 				panel.exitflag = true;
 				panel.Dispose();
-				// the service leaves its port for clients there; a later test's client would follow it
-				Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(Key + @"\TMPValues", false);
+				Registry.LocalMachine.DeleteSubKeyTree(Key + @"\TMPValues", false);
 			}
 		}
 	}
