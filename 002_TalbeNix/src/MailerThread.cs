@@ -63,6 +63,7 @@ namespace TalbeNix
                   worker = null;
               }
               worker = new Thread( new ThreadStart(senderThread) );
+              worker.IsBackground = true;
               worker.Start();
           }
           return true;

@@ -778,14 +778,12 @@ namespace TalbeNix
                 if (getValue(reg, null, "statusesCount", ref val)) statusesCount = val;
                 if (getValue(reg, null, "maxStatusesAge", ref val)) maxStatusesAge = val;
                 if (getValue(reg, null, "documentsDeleteAge", ref val)) documentsDeleteAge = val;
-                if (getValue(reg, null, "StatusesRefreshDays", ref val))
-                    GetStatusesFromDays = Math.Min(Math.Max(val, GetStatusesFromDaysMin), GetStatusesFromDaysMax);
+                if (getValue(reg, null, "StatusesRefreshDays", ref val)) GetStatusesFromDays = val;
                 if (getNotNeededValue(reg, null, "GenerateStats", ref val)) generate_stats = val;
                 if (getNotNeededValue(reg, null, "DeleteStatsAfter", ref val)) DeleteAdditionaStatusesDays = val;
                 if (getValue(reg, null, "fileNameFormat", ref val)) fileNameFormat = val;
                 if (getValue(reg, null, "itemsVisibleCount", ref val)) itemsVisibleCount = val;
-                if (getValue(reg, null, "tcp_portNumber", ref val))
-                    tcp_portNumber = (val < min_tcp_portNumber || val > max_tcp_portNumber) ? default_tcp_portNumber : val;
+                if (getValue(reg, null, "tcp_portNumber", ref val)) tcp_portNumber = val;
                 if (getValue(reg, null, "serviceTimeout", ref val)) ServiceTimeout = val;
                 getNotNeededValue(reg, null, "licenceFile", ref licenceFile);
                 if (getNotNeededValue(reg, null, "lastRunningTime", ref tmp))
