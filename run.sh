@@ -45,7 +45,7 @@ case $name in
 			t["ECLogger.logger_errorsPath"] = "$run/logs/e"; t["ECLogger.logger_errorsFilePrefix"] = "error"; t["ECLogger.logger_errorsLevel"] = "WARNING";
 			t["ECLogger.logger_clientPath"] = "$run/logs/c"; t["ECLogger.logger_clientFilePrefix"] = "client"; t["ECLogger.logger_clientLevel"] = "WARNING";
 			t["statusesCount"] = 100m; t["maxStatusesAge"] = 30m; t["documentsDeleteAge"] = 0m; t["StatusesRefresh"] = 1m; t["fileNameFormat"] = "0";
-			t["GenerateStats"] = "0"; t["DeleteStatsAfter"] = 0; t["itemsVisibleCount"] = 100m; t["thread_priority"] = 2;
+			t["GenerateStats"] = "0"; t["DeleteStatsAfter"] = 0; t["itemsVisibleCount"] = 100m;
 			t["tcp_portNumber"] = (decimal)SharedData.tcp_portNumber; t["serviceTimeout"] = 120000m;
 			SharedData.saveParametersToConfig(t, new System.Collections.Hashtable());
 			EOF
