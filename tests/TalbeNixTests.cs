@@ -14,6 +14,12 @@ namespace FrontEnd.Tests
 	{
 		const string Key = @"SOFTWARE\DalneRix\MELRENEXConnector2";
 
+		// each test starts from settings of its own, whatever another part's test left in the registry
+		public TalbeNixTests()
+		{
+			Registry.LocalMachine.DeleteSubKeyTree(Key, false);
+		}
+
 		// What the configuration form hands to setParams (ConfigurationForm.3.cs saveParams): no thread_priority.
 		static Hashtable FormParameters(string basePath)
 		{
