@@ -66,6 +66,8 @@ namespace FrontEnd.Tests
 			string b = Prepare(string.Format(Release, 1, 2, ""), out release, out service);
 			foreach (string f in new string[] { "UpdateStarterForService.exe", "UpdateLib.dll" })
 				File.Copy(Path.Combine(Helpers.TestBin, f), b + f);
+			// the release is installed already, so the starter, which outlives this test, changes nothing
+			Helpers.SetValues(@"SOFTWARE\DalneRix\Updater\Info", "main", "1", "minor", "2", "./a.txt", "1:2:0", "./sub/b.txt", "1:2:0");
 			Process watchdog = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Helpers.TestBin, "UpdateApplication.exe") + "\"") { UseShellExecute = false });
 			try
 			{
