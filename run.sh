@@ -30,7 +30,7 @@ case $name in
 			echo $! >"$run/EdiService.pid"; sleep 2
 		fi
 		# a first start writes the connector settings, pointing at the stand-in, as the panel's Save writes them
-		if [ "$(csharp -e 'print(Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\DalneRix\MELRENEXConnector2\authorization") == null)')" = True ]; then
+		if [ "$(csharp -e 'print(Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\DalneRix\MELRENEXConnector2\authorization")?.GetValue("EDIWebServiceURL") == null)')" = True ]; then
 			csharp -r:"$root/bin/TalbeNix.dll" >/dev/null <<-EOF
 			using TalbeNix;
 			SharedData.setDefaultValues(); SharedData.readConfigFile();
