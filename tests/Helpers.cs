@@ -7,7 +7,7 @@ using System.Text;
 using System.Threading;
 using Microsoft.Win32;
 
-// The programs under test share one Mono registry (files that each process caches): one test at a time.
+// The parts keep their state in statics and share one registry per run: tests run one at a time.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace FrontEnd.Tests
