@@ -12,6 +12,7 @@ if [ ! -d "$MONO_REGISTRY_PATH" ]; then
 	mkdir -p "$MONO_REGISTRY_PATH" "$HOME"
 	"$root/stubs/install.sh" "$root/bin"    # a new run/ folder: what the setup program writes
 fi
+mkdir -p "$HOME/.config/fontconfig"; cp "$root/fonts.conf" "$HOME/.config/fontconfig/"
 xvfb=""
 if [ -z "${DISPLAY:-}" ]; then
 	n=99; while [ -e /tmp/.X$n-lock ]; do n=$((n+1)); done

@@ -17,11 +17,12 @@ reg() { # reg KEY NAME VALUE [NAME VALUE ...]
 }
 reg 'SYSTEM\CurrentControlSet\Services\MELRENEXConnectorService' ImagePath "$bin/MELRENEXConnectorService.exe"
 # The updater's values (006, 007, 009), its web service being the update stand-in on UPDATE_PORT, and no proxy.
-# <ReadableProgName>_basepath, the install folder, is written by the migration wizard (004).
+# <ReadableProgName>_basepath, the install folder, as the setup's run of the migration wizard (004) writes it.
 reg 'SOFTWARE\DalneRix\Updater' WebServiceName "https://localhost:$UPDATE_PORT/UPDATER_WEBSERVICE/Service1.asmx" \
 	GroupId MELRENEX ClientId 01 ExecName FenriRen.exe ServiceName MELRENEXConnectorService \
 	ServiceEName MELRENEXConnectorService.exe ReadableProgName MELRENEXConnector Interval 60000
 reg 'SOFTWARE\DalneRix\MELRENEXConnector2\authorization' proxy_enabled False
+reg 'SOFTWARE\DalneRix' MELRENEXConnector_basepath "$bin/"
 
 # TLS: one self-signed certificate for localhost, served by Mono's HttpListener on each stand-in's port and
 # trusted by Mono in this HOME.
