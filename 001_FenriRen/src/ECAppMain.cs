@@ -61,6 +61,7 @@ namespace FenriRen
         private System.Windows.Forms.Button buttonConfig;
 		private LanguagesList languages = new LanguagesList();
 		private RegistrationForm rf;
+		private System.Drawing.Icon iconNormal = null;
 
 		private string ret = null;
 		public string LicError
@@ -250,7 +251,8 @@ namespace FenriRen
 				MessageBox.Show(rm.GetString(Name + ".messageBoxDesc3"), rm.GetString(Name + ".messageBox3").Replace("$productname$",System.Windows.Forms.Application.ProductName),
 					MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 				exitflag = true;
-				MELRENEXNotifyIcon.Visible = false;
+				if(MELRENEXNotifyIcon != null)
+					MELRENEXNotifyIcon.Visible = false;
 				Application.Exit();
 				Close();
 			}
@@ -847,6 +849,8 @@ namespace FenriRen
 		{
 			try
 			{
+				// One instance of the normal icon, so the blink below can tell it is shown.
+				iconNormal = (System.Drawing.Icon)rm.GetObject("$this.Icon");
 				for(;;)
 				{
 					// The UI culture is per thread, so it is set again on every pass. A language
@@ -864,7 +868,8 @@ namespace FenriRen
 								.Replace("$daily_at$", rm.GetString(Name + ".statusParamsDaily"))
 								.Replace("$every$", rm.GetString(Name + ".statusParamsEvery"))
 								.Replace("$min$", rm.GetString(Name + ".statusLicenceMin"))
-								.Replace("$hour(s)$", rm.GetString(Name + ".statusLicenceHours"));
+								.Replace("$hour(s)$", rm.GetString(Name + ".statusLicenceHours"))
+								.Replace("$<not_specified>$", rm.GetString(Name + ".statusParamsNotSpecified"));
 						}
 						if(mode.Equals("Timer"))
 						{
@@ -1013,24 +1018,24 @@ namespace FenriRen
 								// The icon toggles between two images on each one-second pass, so
 								// warning and working states blink in the tray. Stopped shows a
 								// steady icon.
-								if(MELRENEXNotifyIcon.Icon == (System.Drawing.Icon)rm.GetObject("$this.Icon"))
+								if(MELRENEXNotifyIcon.Icon == iconNormal)
 									MELRENEXNotifyIcon.Icon = (System.Drawing.Icon)rm.GetObject("$this.IconStopped");
 								else
-									MELRENEXNotifyIcon.Icon = (System.Drawing.Icon)rm.GetObject("$this.Icon");
+									MELRENEXNotifyIcon.Icon = iconNormal;
 								break;
 							case "working":
 								labelActualState.ForeColor = Color.Blue;
-								if(MELRENEXNotifyIcon.Icon == (System.Drawing.Icon)rm.GetObject("$this.Icon"))
+								if(MELRENEXNotifyIcon.Icon == iconNormal)
 									MELRENEXNotifyIcon.Icon = (System.Drawing.Icon)rm.GetObject("$this.IconWorking");
 								else
-									MELRENEXNotifyIcon.Icon = (System.Drawing.Icon)rm.GetObject("$this.Icon");
+									MELRENEXNotifyIcon.Icon = iconNormal;
 								break;
 							default:
 								labelActualState.ForeColor = SystemColors.ControlText;
-								if(MELRENEXNotifyIcon.Icon == (System.Drawing.Icon)rm.GetObject("$this.Icon"))
+								if(MELRENEXNotifyIcon.Icon == iconNormal)
 									MELRENEXNotifyIcon.Icon = (System.Drawing.Icon)rm.GetObject("$this.Icon2");
 								else
-									MELRENEXNotifyIcon.Icon = (System.Drawing.Icon)rm.GetObject("$this.Icon");
+									MELRENEXNotifyIcon.Icon = iconNormal;
 								break;
 						}
 						stateType = null;
@@ -1199,6 +1204,8 @@ namespace FenriRen
 		private void buttonData_Click(object sender, EventArgs e)
 		{
 			df.ShowDialog();
+			// Mono leaves the panel disabled when a dialog ends by hiding, as df does.
+			Enabled = true;
 			df.Focus();
 			df.fillRelationsList();
 		}
@@ -1211,7 +1218,10 @@ namespace FenriRen
 		{
 			Visible = true;
 			if(!df.Visible)
+			{
 				df.ShowDialog();
+				Enabled = true;
+			}
 			df.Focus();
 			df.fillRelationsList();
 		}
