@@ -858,6 +858,11 @@ namespace FenriRen
 					// here.
 					Thread.CurrentThread.CurrentUICulture = ci;
 					Hashtable status = getStatus();
+					bool licenceError = false;
+					// The labels, the tray icon and df are set on the window's thread once it has one:
+					// Mono's X11 driver is not thread-safe.
+					MethodInvoker show = delegate
+					{
 					if(status != null)
 					{
 						string mode = status["scheduler_active"].ToString();
@@ -1076,9 +1081,16 @@ namespace FenriRen
 							panel1.Enabled = false;
 							WindowState = FormWindowState.Normal;
 							exitflag = true;
-							break;
+							licenceError = true;
 						}
 					}
+					};
+					if(InvokeRequired)
+						Invoke(show);
+					else
+						show();
+					if(licenceError)
+						break;
 					if(status != null)
 						status.Clear();
 					status = null;
