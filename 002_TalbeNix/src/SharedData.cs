@@ -760,7 +760,8 @@ namespace TalbeNix
                 if (listReg != null)
                 {
                     // Per relation id the table holds "<id>" (folder), "<id>_is_blocked",
-                    // "<id>_encoding", "<id>_Endline" and "<id>_is_active", all as text.
+                    // "<id>_encoding", "<id>_Endline" and "<id>_is_active", all as text; the
+                    // saved bool "True"/"False" in lower case, as the relation lists compare it.
                     string[] names = { "folder", "is_blocked", "encoding", "_Endline", "is_active" };
                     string[] suffixes = { "", "_is_blocked", "_encoding", "_Endline", "_is_active" };
                     string[] ids = listReg.GetSubKeyNames();
@@ -770,7 +771,7 @@ namespace TalbeNix
                         foreach (string id in ids)
                             for (int i = 0; i < names.Length; i++)
                                 if (getNotNeededValue(reg, "relations\\list\\" + id, names[i], ref tmp))
-                                    relations[id + suffixes[i]] = tmp;
+                                    relations[id + suffixes[i]] = i == 1 ? tmp.ToLower() : tmp;
                     }
                     listOfRelIDs = ids;
                 }
