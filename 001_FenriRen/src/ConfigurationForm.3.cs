@@ -173,8 +173,11 @@ namespace FenriRen
 
             // With state 1 the parameters go to setParams with false, and with state 0 with true.
             // Any other state value saves nothing, but the success box below still appears.
+            // The running service keeps its port until the restart below sets the new one.
+            int port = SharedData.tcp_portNumber;
             if (state == 1) ec.setParams(parameters,paradef, false);
             if (state == 0) ec.setParams(parameters,paradef, true);
+            SharedData.tcp_portNumber = port;
             parameters = null;
             paradef = null;
 

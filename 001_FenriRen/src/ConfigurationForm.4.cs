@@ -113,7 +113,7 @@ namespace FenriRen
 			}
 		}
 
-		private void setRestartLabel()
+		public void setRestartLabel()
 		{
 			// Any nonzero needRestart shows the notice, and zero clears it.
 			if (needRestart==0)

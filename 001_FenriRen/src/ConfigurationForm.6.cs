@@ -1028,10 +1028,10 @@ namespace FenriRen
 			}
 			else
 			{
-				if (numericUpDownDailyM.Value < 10)
-					numericUpDownDailyM.Value = 10;
-				if (numericUpDownDailyM.Value > 60)
-					numericUpDownDailyM.Value = 60;
+				if (numericUpDownIntervalM.Value < 10)
+					numericUpDownIntervalM.Value = 10;
+				if (numericUpDownIntervalM.Value > 60)
+					numericUpDownIntervalM.Value = 60;
 			}
 		}
 

@@ -311,7 +311,7 @@ namespace FenriRen
 		/// <summary>
 		/// Resets the restart counter and every per-setting restart flag to their initial state.
 		/// </summary>
-		private void setDefaultLocalParams()
+		public void setDefaultLocalParams()
 		{
 			needRestart						= 0;
 			restart_relations_basePath			= false;

@@ -1332,6 +1332,8 @@ namespace FenriRen
 				// some texts may not.
 				rk = rk.CreateSubKey(@"SOFTWARE\DalneRix\MELRENEXConnector2\Languages");
 				rk.SetValue("Language", culturestr);
+				// Closed at once, so the service, told below, reads the new value.
+				rk.Close();
 
 				// ustawienie watku
 				ci = new System.Globalization.CultureInfo(culturestr, true);
@@ -1345,7 +1347,10 @@ namespace FenriRen
 
 				cf.iterateThroughControls(cf.Controls);
 				cf.regenerateLanguagesButt();
+				// The saved values are loaded again, so no change is pending, as when the window opens.
 				cf.setParams();
+				cf.setDefaultLocalParams();
+				cf.setRestartLabel();
 
 				df.iterateThroughControls(df.Controls);
 				df.menuIterate2();

@@ -67,7 +67,7 @@ namespace ListViewCust
 	/// of the same parent over the cell with StartEditing. EndEditing(true), Enter or leaving the
 	/// editor puts the editor's text into the cell through SubItemEndEditing and then raises
 	/// EndEditCustAction; Escape or EndEditing(false) drops the edit. The editor gets its own
-	/// place back afterwards.
+	/// place, and its place in the z-order, back afterwards.
 	/// </summary>
 	public class ListViewCust : ListView
 	{
@@ -77,6 +77,7 @@ namespace ListViewCust
 		private int editSubItem = -1;
 		private Rectangle editorBounds;
 		private bool editorVisible;
+		private int editorIndex;
 
 		public event SubItemEventHandler SubItemClicked;
 		public event SubItemEndEditingEventHandler SubItemEndEditing;
@@ -152,6 +153,7 @@ namespace ListViewCust
 				c.Text = item.SubItems[subItem].Text;
 			editorBounds = c.Bounds;
 			editorVisible = c.Visible;
+			editorIndex = c.Parent.Controls.GetChildIndex(c);
 			c.Bounds = new Rectangle(r.Left, r.Top, r.Width, Math.Max(r.Height, c.Height));
 			c.Visible = true;
 			c.BringToFront();
@@ -182,6 +184,7 @@ namespace ListViewCust
 			}
 			c.Bounds = editorBounds;
 			c.Visible = editorVisible;
+			c.Parent.Controls.SetChildIndex(c, editorIndex);
 			editItem = null;
 			editSubItem = -1;
 		}
