@@ -95,6 +95,21 @@ namespace ListViewCust
 			}
 		}
 
+		/// <summary>
+		/// Mono leaves the column headers blank when their texts change while the list is hidden,
+		/// as on another tab page when the language is switched; the list is laid out again when
+		/// it is shown.
+		/// </summary>
+		protected override void OnVisibleChanged(EventArgs e)
+		{
+			base.OnVisibleChanged(e);
+			if(Visible)
+			{
+				BeginUpdate();
+				EndUpdate();
+			}
+		}
+
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
 			base.OnMouseUp(e);
