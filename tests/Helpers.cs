@@ -30,6 +30,15 @@ namespace FrontEnd.Tests
 				for (int i = 0; i < nameValue.Length; i += 2) rk.SetValue(nameValue[i], nameValue[i + 1]);
 		}
 
+		// Whether a process runs the given program: Mono lists its programs as mono, so their command lines are read.
+		public static bool Runs(string program)
+		{
+			foreach (string d in Directory.GetDirectories("/proc"))
+				try { if (File.ReadAllText(d + "/cmdline").Contains(program)) return true; }
+				catch (IOException) { }
+			return false;
+		}
+
 		// Starts a program of the test folder under mono, waits for it and gives its output.
 		public static string RunExe(string exe, string args, int timeoutMs = 60000)
 		{

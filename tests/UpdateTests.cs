@@ -66,7 +66,7 @@ namespace FrontEnd.Tests
 			string b = Prepare(string.Format(Release, 1, 2, ""), out release, out service);
 			foreach (string f in new string[] { "UpdateStarterForService.exe", "UpdateLib.dll" })
 				File.Copy(Path.Combine(Helpers.TestBin, f), b + f);
-			// the release is installed already, so the starter, which outlives this test, changes nothing
+			// the release is installed already: the starter only asks and ends
 			Helpers.SetValues(@"SOFTWARE\DalneRix\Updater\Info", "main", "1", "minor", "2", "./a.txt", "1:2:0", "./sub/b.txt", "1:2:0");
 			Process watchdog = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Helpers.TestBin, "UpdateApplication.exe") + "\"") { UseShellExecute = false });
 			try
@@ -78,6 +78,8 @@ namespace FrontEnd.Tests
 			finally
 			{
 				watchdog.Kill();
+				// the starter ends on its own; until then it keeps the registry's Updater keys that the next tests set
+				for (int i = 0; i < 60 && Helpers.Runs(b + "UpdateStarterForService.exe"); i++) System.Threading.Thread.Sleep(500);
 				service.Kill();
 			}
 		}
