@@ -1917,9 +1917,9 @@ namespace FenriRen
 						foreach (String file in openFileDialog.FileNames){
 							//Próbujemy odczytac ścieżkę i nazwę pliku, obcinamy ja i żanczymy tylko czysta nazwę
 							try{
-								int	ind = file.LastIndexOf(@"\");
-								// LastIndexOf finds the last backslash, and Substring keeps it, so
-								// filename starts with "\". The target path then holds a doubled
+								int	ind = file.LastIndexOf(Path.DirectorySeparatorChar);
+								// LastIndexOf finds the last separator, and Substring keeps it, so
+								// filename starts with it. The target path then holds a doubled
 								// separator, which Windows accepts. File.Copy is called with
 								// overwrite false, so an existing file of the same name raises an
 								// error and is reported in the message box.
@@ -2122,11 +2122,10 @@ namespace FenriRen
 			} else {
 				archDocNr = null;
 			}
-			// Dates are passed as the pickers' short-format text, which depends on the current
-			// culture.
+			// Dates are passed as yyyy-MM-dd, the form of the dates in the lists.
 			if( checkBoxArchDocDate.Checked ){
-				archDocDateFrom = dateTimePickerArchDocDateFrom.Text.Trim();
-				archDocDateTo = dateTimePickerArchDocDateTo.Text.Trim();
+				archDocDateFrom = dateTimePickerArchDocDateFrom.Value.ToString("yyyy-MM-dd");
+				archDocDateTo = dateTimePickerArchDocDateTo.Value.ToString("yyyy-MM-dd");
 				isOption = true;
 			} else {
 				archDocDateFrom = null;
@@ -2134,8 +2133,8 @@ namespace FenriRen
 			}
 			//Tutaj zmiana, bo w datetime jest niedokladnosc
 			if( checkBoxArchDocSendReceiveDate.Checked ){
-				archDocSendReceiveDateFrom = dateTimePickerArchDocSendReceiveDateFrom.Text.Trim();
-				archDocSendReceiveDateTo = dateTimePickerArchDocSendReceiveDateTo.Text.Trim();
+				archDocSendReceiveDateFrom = dateTimePickerArchDocSendReceiveDateFrom.Value.ToString("yyyy-MM-dd");
+				archDocSendReceiveDateTo = dateTimePickerArchDocSendReceiveDateTo.Value.ToString("yyyy-MM-dd");
 				isOption = true;
 			} else {
 				archDocSendReceiveDateFrom = null;
@@ -2435,19 +2434,19 @@ namespace FenriRen
 					// set to 5 some other way.
 					switch(sortByOutSent) {
 						case 0: //Data dokumentu
-							docList = util.sortTables(docList, 13, 5);
+							docList = util.sortTables(docList, 6, 5);
 							break;
 						case 1: //Numer zewnętrzny
-							docList = util.sortTables(docList, 9, 5);
+							docList = util.sortTables(docList, 11, 5);
 							break;
                     	case 2:	//Status dokumentu
-							docList = util.sortTables(docList, 6, 13);
+							docList = util.sortTables(docList, 7, 13);
 							break;
 						case 3: //Numer
 							docList = util.sortTables(docList, 5, 13);
 							break;
-						case 4: //Data modyfikacji pliku
-							docList = util.sortTables(docList, 7, 13);
+						case 4: //Data zmiany statusu
+							docList = util.sortTables(docList, 13, 5);
 							break;
 						case 5: //Nazwa pliku
 							docList = util.sortTables(docList, 7, 9);
@@ -2641,16 +2640,16 @@ namespace FenriRen
 				if(sortChange){
 					switch(sortByInToRecived) {
 						case 0: //Data dokumentu
-							docList = util.sortTables(docList, 7, 9);
-							break;
-						case 1: //Numer zewnętrzny
-							docList = util.sortTables(docList, 9, 6);
-							break;
-						case 2: //Numer dokumentu
 							docList = util.sortTables(docList, 6, 9);
 							break;
-						case 3: //nazwa pliku
+						case 1: //Numer zewnętrzny
+							docList = util.sortTables(docList, 8, 6);
+							break;
+						case 2: //Numer dokumentu
 							docList = util.sortTables(docList, 5, 9);
+							break;
+						case 3: //nazwa pliku
+							docList = util.sortTables(docList, 11, 9);
 							break;
 					}
 					lock (typeof(ECLogger)) { // blokujemy drugim wątkom i procesom wejście do tego fragmentu kodu
@@ -2881,7 +2880,7 @@ namespace FenriRen
 			//Otwiera dokument np. XML aby sprawdzić zawartość, dla obu plików korzystamy z skojarzenia nazwy z plikiem
 			if( dirName != null ) {
 				ListViewItem	selectedDoc = listViewDocsOUT.SelectedItems[0];
-				String				fileToOpen= selectedDoc.SubItems[12].Text;
+				String				fileToOpen= selectedDoc.SubItems[13].Text;
 				if( fileToOpen!=null ){
 					//Dodajemy ścieżkę
 					fileToOpen = dirName + "\\" + fileToOpen.Substring(0,7) + "\\" + fileToOpen;
@@ -3044,7 +3043,11 @@ namespace FenriRen
 				int	fType = 3;
 				int	logLevel = 0;
 				Color	textColor = SystemColors.WindowText;
-		
+				String[,] rozListing = null;
+				int itemIndex = 0;
+				// The controls are changed on the window's thread: Mono's X11 driver hangs when
+				// another thread scrolls them.
+				this.Invoke((MethodInvoker)delegate {
 				if( menuItemErrorsList.Checked ){
 					logPath = ECLogger.logger_errorsPath;
 					prefix = ECLogger.logger_errorsFilePrefix + "-";
@@ -3067,11 +3070,11 @@ namespace FenriRen
 
 				//Szukamy wszystkich plików w katalogu i wyświetlamy je od końca
 				comboBoxFiles.Items.Clear();
-				String[,] rozListing = util.getDirListing(logPath, prefix);
+				rozListing = util.getDirListing(logPath, prefix);
 				//Listujemy tylko pliki, bez podkatalogów
 				comboBoxFiles.Items.Clear();
 				comboBoxFiles.Text = "";
-				int itemIndex = 0;
+				itemIndex = 0;
 				// Files are added in reverse listing order so the newest log comes first and
 				// becomes the default when none was chosen.
 				for(int i=rozListing.GetLength(0)-1; i>=0; i--){
@@ -3091,6 +3094,7 @@ namespace FenriRen
 				buttonThreadControl.Text = rm.GetString(this.Name + ".buttonThreadControlStop");
 				flagThreadControl = 1;
 				labelThreadControl.Text = rm.GetString(this.Name + ".labelThreadControlAutoRefreshing");
+				});
 				if( nameMask!=null ){
 					//Otwieramy plik logów
 					fs = new FileStream(logPath + "\\" + nameMask, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
@@ -3107,6 +3111,7 @@ namespace FenriRen
 							rozListing = util.getDirListing(logPath, prefix);
 							// The file list is rebuilt only when the number of log files changes.
 							// That is how a newly created log file shows up.
+							this.Invoke((MethodInvoker)delegate {
 							if( rozListing.GetLength(0) != comboBoxFiles.Items.Count ){
 								//Listujemy wszystkie pliki w katalogu logów od końca
 								comboBoxFiles.Items.Clear();
@@ -3123,6 +3128,7 @@ namespace FenriRen
 									nameMask = comboBoxFiles.Items[0].ToString() ; comboBoxFiles.SelectedIndex = 0 ;
 								}
 							}
+							});
 							flagRefresh = false;
 						}
 						line = sr.ReadLine();
@@ -3164,7 +3170,7 @@ namespace FenriRen
 											// or hidden together with their entry.
 											visibleLine = (logLevel <= fType); //informuje czy wyswietlac dana linie logów
 										} catch(Exception) { logLevel = 0; }
-										if( visibleLine ) {
+										if( visibleLine ) this.Invoke((MethodInvoker)delegate {
 											//Dodaje do listy
 											if( itemList.Length==1 ) {
 												item = new ListViewItem( "" );
@@ -3193,14 +3199,16 @@ namespace FenriRen
 												item.ForeColor = textColor;
 												listViewLogs.Items.Add(item);
 											}
-										}
+										});
 									}
 									//Zerujemy bufor
 									buff = "";
 								}
 								//Odświezamy liste jezeli cos się pojawiło nowego
+								this.Invoke((MethodInvoker)delegate {
 								if(listViewLogs.Items.Count>0) listViewLogs.Items[listViewLogs.Items.Count-1].EnsureVisible();
 								listViewLogs.Refresh();
+								});
 								//Sprawdzamy czy to ostatni plik
 								if( nameMask.Equals(comboBoxFiles.Items[0].ToString()) ) {
 									//Uśpienie na 3 sekundy
@@ -3208,9 +3216,11 @@ namespace FenriRen
 									flagRefresh = true;
 								} else {
 									//Ustawiamy że jest wyłączony
+									this.Invoke((MethodInvoker)delegate {
 									buttonThreadControl.Text = rm.GetString(this.Name + ".buttonThreadControlRefresh");
 									flagThreadControl = 0 ;
 									labelThreadControl.Text = "";
+									});
 									break;
 								}
 							} else {
@@ -3239,7 +3249,7 @@ namespace FenriRen
 									}
 									visibleLine = (logLevel <= fType); //informuje czy wyswietlac dana linie logów
 								} catch(Exception) { logLevel = 0; }
-								if( visibleLine ) {
+								if( visibleLine ) this.Invoke((MethodInvoker)delegate {
 									if( itemList.Length==1 ) {
 										item = new ListViewItem( "" );
 										item.SubItems.Add( "" );
@@ -3267,7 +3277,7 @@ namespace FenriRen
 										item.ForeColor = textColor;
 										listViewLogs.Items.Add(item);
 									}
-								}
+								});
 								//Zerujemy bufor
 								buff = "";
 							}
