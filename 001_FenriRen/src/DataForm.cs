@@ -3043,6 +3043,7 @@ namespace FenriRen
 				int	fType = 3;
 				int	logLevel = 0;
 				Color	textColor = SystemColors.WindowText;
+		
 				String[,] rozListing = null;
 				int itemIndex = 0;
 				// The controls are changed on the window's thread: Mono's X11 driver hangs when
