@@ -3,7 +3,6 @@ using System.Collections;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
-using System.Net.Sockets;
 using System.Reflection;
 using System.ServiceProcess;
 using System.Threading;
@@ -44,21 +43,11 @@ namespace FrontEnd.Tests
 
 			void Start()
 			{
-				int port = Helpers.FreePort(15800);
-				ProcessStartInfo install = new ProcessStartInfo("bash", "../../stubs/install.sh .");
-				install.WorkingDirectory = Helpers.TestBin;
-				install.UseShellExecute = false;
-				install.EnvironmentVariables["EDI_PORT"] = port.ToString();
-				Process.Start(install).WaitForExit();
+				// the stand-in's accounts, and an inbox that the invoices below fill
 				Data = Helpers.NewFolder();
 				Directory.CreateDirectory(Data + "demo/inbox/1002");
 				File.Copy(Path.Combine(Helpers.TestBin, "EdiServiceData", "accounts.xml"), Data + "accounts.xml");
-				Stub = Process.Start("mono", "\"" + Path.Combine(Helpers.TestBin, "EdiService.exe") + "\" " + port + " " + Data);
-				for (int i = 0; i < 50; i++)
-				{
-					try { new TcpClient("localhost", port).Close(); break; }
-					catch (SocketException) { Thread.Sleep(200); }
-				}
+				string url = Helpers.StartEdiService(15800, Data, out Stub);
 
 				Base = Helpers.NewFolder() + "base";
 				Logs = Base + "-logs";
@@ -67,7 +56,7 @@ namespace FrontEnd.Tests
 				SharedData.am_I_server = true;
 				Hashtable t = new Hashtable();
 				t["authorization_state_ErrorCOnfig_repair"] = false; t["authorization_save"] = true; t["authorization_proxy_enabled"] = false;
-				t["authorization_EDIWebServiceURL"] = "https://localhost:" + port + "/EdiWebService/EDIservice.asmx";
+				t["authorization_EDIWebServiceURL"] = url;
 				t["authorization_loginID"] = "demo"; t["authorization_pass"] = "demo123";
 				t["scheduler_active"] = false; t["scheduler_Timer_config"] = SharedData.timerConfig; t["relations_basePath"] = Base;
 				t["ECLogger.logsBuffering"] = false; t["ECLogger.maxLogLength"] = 500m; t["ECLogger.maxLogLife"] = 21m;

@@ -5,7 +5,9 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using Microsoft.Win32;
+using Xunit;
 
 // The parts keep their state in statics and share one registry per run: tests run one at a time.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -67,6 +69,49 @@ namespace FrontEnd.Tests
 				}
 				catch (SocketException) { }
 			}
+		}
+
+		// Waits until `done` holds, at most `seconds`, looking every `step` ms; where `pump` is set, pumps the thread's
+		// window messages meanwhile (the windows' timers and the status thread's changes run through them). Gives whether
+		// it holds.
+		public static bool WaitFor(Func<bool> done, int seconds = 60, int step = 200, bool pump = false)
+		{
+			for (int waited = 0; waited < seconds * 1000 && !done(); waited += step)
+			{
+				if (pump) Application.DoEvents();
+				Thread.Sleep(step);
+			}
+			return done();
+		}
+
+		// Whether something listens on the port (loopback).
+		public static bool Listens(int port)
+		{
+			try { new TcpClient("localhost", port).Close(); return true; }
+			catch (SocketException) { return false; }
+		}
+
+		// A copy of the EDI service stand-in's data folder (its accounts and the demo account's inbox), for it to work on.
+		public static string CopyOfEdiServiceData()
+		{
+			string data = NewFolder();
+			Process.Start("cp", "-r " + Path.Combine(TestBin, "EdiServiceData") + "/. " + data).WaitForExit();
+			return data;
+		}
+
+		// Starts the EDI service stand-in on the first free port from `from`, with its TLS files and trust from the setup
+		// stand-in, on the data folder `data`, and waits until it listens. Gives the service's URL.
+		public static string StartEdiService(int from, string data, out Process stub)
+		{
+			int port = FreePort(from);
+			ProcessStartInfo install = new ProcessStartInfo("bash", "../../stubs/install.sh .");
+			install.WorkingDirectory = TestBin;
+			install.UseShellExecute = false;
+			install.EnvironmentVariables["EDI_PORT"] = port.ToString();
+			Process.Start(install).WaitForExit();
+			stub = Process.Start("mono", "\"" + Path.Combine(TestBin, "EdiService.exe") + "\" " + port + " " + data);
+			Assert.True(WaitFor(() => Listens(port)));
+			return "https://localhost:" + port + "/EdiWebService/EDIservice.asmx";
 		}
 
 		// Python's smtpd debugging server: prints every mail it receives.

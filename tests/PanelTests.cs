@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Net.Sockets;
 using System.Reflection;
 using System.ServiceProcess;
-using System.Threading;
 using System.Windows.Forms;
 using FenriRen;
 using Microsoft.Win32;
@@ -67,20 +65,11 @@ namespace FrontEnd.Tests
 			Helpers.SetValues(@"SYSTEM\CurrentControlSet\Services\MELRENEXConnectorService", "ImagePath", Path.Combine(Helpers.TestBin, "MELRENEXConnectorService.exe"));
 		}
 
-		// The EDI service stand-in on a free port, with its TLS files from the setup stand-in and a copy of its data.
+		// The EDI service stand-in on a free port, on a copy of its data; gives its URL.
 		string StartEdi()
 		{
-			int port = Helpers.FreePort(15700);
-			ProcessStartInfo install = new ProcessStartInfo("bash", "../../stubs/install.sh .");
-			install.WorkingDirectory = Helpers.TestBin;
-			install.UseShellExecute = false;
-			install.EnvironmentVariables["EDI_PORT"] = port.ToString();
-			Process.Start(install).WaitForExit();
-			ediData = Helpers.NewFolder();
-			Process.Start("cp", "-r " + Path.Combine(Helpers.TestBin, "EdiServiceData") + "/. " + ediData).WaitForExit();
-			edi = Process.Start("mono", "\"" + Path.Combine(Helpers.TestBin, "EdiService.exe") + "\" " + port + " " + ediData);
-			Assert.True(WaitFor(() => { try { new TcpClient("localhost", port).Close(); return true; } catch (SocketException) { return false; } }));
-			return "https://localhost:" + port + "/EdiWebService/EDIservice.asmx";
+			ediData = Helpers.CopyOfEdiServiceData();
+			return Helpers.StartEdiService(15700, ediData, out edi);
 		}
 
 		// The panel as Main builds it; it starts the installed service through the service control stand-in.
@@ -103,12 +92,6 @@ namespace FrontEnd.Tests
 		static void Click(object form, string handler)
 		{
 			form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
-		}
-
-		static bool WaitFor(Func<bool> done, int seconds = 60)
-		{
-			for (int i = 0; i < seconds * 5 && !done(); i++) Thread.Sleep(200);
-			return done();
 		}
 
 		// The tray shows the resource's icon (the placeholders differ in colour).
@@ -165,7 +148,7 @@ namespace FrontEnd.Tests
 		{
 			Settings("https://localhost:1/EdiWebService/EDIservice.asmx", null, 0, 0);
 			StartPanel();
-			Assert.True(WaitFor(() => Find<Label>(panel, "labelActualState").Text == "Waiting for task"));
+			Assert.True(Helpers.WaitFor(() => Find<Label>(panel, "labelActualState").Text == "Waiting for task"));
 			Assert.NotNull(panel.MELRENEXNotifyIcon.Icon);
 		}
 
@@ -177,21 +160,21 @@ namespace FrontEnd.Tests
 			Settings("https://localhost:1/EdiWebService/EDIservice.asmx", null, 0, 0);
 			StartPanel();
 			Label state = Find<Label>(panel, "labelActualState");
-			Assert.True(WaitFor(() => state.Text == "Waiting for task"));
-			Assert.True(WaitFor(() => TrayShows("$this.Icon2"), 5));
-			Assert.True(WaitFor(() => TrayShows("$this.Icon"), 5));
+			Assert.True(Helpers.WaitFor(() => state.Text == "Waiting for task"));
+			Assert.True(Helpers.WaitFor(() => TrayShows("$this.Icon2"), 5));
+			Assert.True(Helpers.WaitFor(() => TrayShows("$this.Icon"), 5));
 
 			Click(panel, "buttonStop_Click");
 			sc.Refresh();
 			Assert.Equal(ServiceControllerStatus.Paused, sc.Status);
-			Assert.True(WaitFor(() => state.Text == "Suspended" && TrayShows("$this.IconStopped"), 10));
+			Assert.True(Helpers.WaitFor(() => state.Text == "Suspended" && TrayShows("$this.IconStopped"), 10));
 			Assert.True(Find<Button>(panel, "buttonStart").Enabled);
 			Assert.False(Find<Button>(panel, "buttonStop").Enabled);
 
 			Click(panel, "buttonStart_Click");
 			sc.Refresh();
 			Assert.Equal(ServiceControllerStatus.Running, sc.Status);
-			Assert.True(WaitFor(() => state.Text == "Waiting for task", 10));
+			Assert.True(Helpers.WaitFor(() => state.Text == "Waiting for task", 10));
 			Assert.False(Find<Button>(panel, "buttonStart").Enabled);
 		}
 
@@ -203,18 +186,18 @@ namespace FrontEnd.Tests
 			Settings(StartEdi(), null, 0, 0);
 			StartPanel();
 			Label state = Find<Label>(panel, "labelActualState"), lastRun = Find<Label>(panel, "labelInfoLastRunningTime");
-			Assert.True(WaitFor(() => state.Text == "Waiting for task"));
+			Assert.True(Helpers.WaitFor(() => state.Text == "Waiting for task"));
 			Assert.Equal("", lastRun.Text);
 
 			Click(panel, "buttonRun_Click");
-			Assert.True(WaitFor(() => lastRun.Text != "" && state.Text == "Waiting for task", 30));
+			Assert.True(Helpers.WaitFor(() => lastRun.Text != "" && state.Text == "Waiting for task", 30));
 			Assert.True(File.Exists(Path.Combine(basePath, "rel.xml")));
 
 			string order = Path.Combine(basePath, "OUT_ORDERS_1001", "order.xml");
 			File.WriteAllText(order, "<?xml version=\"1.0\"?><Order><OrderNumber>Z/8</OrderNumber></Order>");
 			DataForm documents = (DataForm)typeof(ECAppMain).GetField("df", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
 			Click(documents, "menuItemRunAll_Click");
-			Assert.True(WaitFor(() => !File.Exists(order) && state.Text == "Waiting for task", 30));
+			Assert.True(Helpers.WaitFor(() => !File.Exists(order) && state.Text == "Waiting for task", 30));
 			Assert.Single(Directory.GetFiles(Path.Combine(ediData, "demo", "sent")));
 		}
 
@@ -229,21 +212,21 @@ namespace FrontEnd.Tests
 			Label last = Find<Label>(panel, "labelInfoLastRunningTime"), success = Find<Label>(panel, "labelInfoLastRunningTimeWithSuccess");
 			Label next = Find<Label>(panel, "labelInfoNextRunningTime"), now = Find<Label>(panel, "labelInfoCurrentTime");
 			// the first run of an interval schedule is at once
-			Assert.True(WaitFor(() => state.Text == "Waiting for task" && last.Text != "" && next.Text != ""));
+			Assert.True(Helpers.WaitFor(() => state.Text == "Waiting for task" && last.Text != "" && next.Text != ""));
 			Assert.Equal("Automatic", mode.Text);
 			Assert.Equal("every 01 hour(s) 30 min.", schedule.Text);
 			Assert.Equal(last.Text, success.Text);
 			// the next run counts from the start of the run, which the label shows to the minute
 			Assert.InRange((DateTime.Parse(next.Text) - DateTime.Parse(last.Text)).TotalMinutes, 89, 90);
 			string time = now.Text;
-			Assert.True(WaitFor(() => now.Text != time, 3));
+			Assert.True(Helpers.WaitFor(() => now.Text != time, 3));
 
 			SharedData.scheduler_runningMode = "timer";
-			Assert.True(WaitFor(() => mode.Text == "Timer" && schedule.Text == "details in the configuration ", 3));
+			Assert.True(Helpers.WaitFor(() => mode.Text == "Timer" && schedule.Text == "details in the configuration ", 3));
 			SharedData.scheduler_runningMode = null;
-			Assert.True(WaitFor(() => mode.Text == "Automatic" && schedule.Text == "not specified", 3));
+			Assert.True(Helpers.WaitFor(() => mode.Text == "Automatic" && schedule.Text == "not specified", 3));
 			SharedData.scheduler_active = false;
-			Assert.True(WaitFor(() => mode.Text == "Manual" && schedule.Text == "", 3));
+			Assert.True(Helpers.WaitFor(() => mode.Text == "Manual" && schedule.Text == "", 3));
 		}
 
 		// Job 8: About shows the product, its version and build, on top.
@@ -274,7 +257,7 @@ namespace FrontEnd.Tests
 		{
 			Settings("https://localhost:1/EdiWebService/EDIservice.asmx", null, 0, 0);
 			StartPanel();
-			Assert.True(WaitFor(() => Find<Label>(panel, "labelActualState").Text == "Waiting for task"));
+			Assert.True(Helpers.WaitFor(() => Find<Label>(panel, "labelActualState").Text == "Waiting for task"));
 			using (new Answers("No"))
 				Click(panel, "buttonClose_Click");
 			Assert.False(panel.IsDisposed);

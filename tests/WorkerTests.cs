@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Diagnostics;
 using System.IO;
-using System.Net.Sockets;
 using System.Threading;
 using Microsoft.Win32;
 using TalbeNix;
@@ -26,29 +25,11 @@ namespace FrontEnd.Tests
 			Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\DalneRix\MELRENEXConnector2", false);
 		}
 
-		// Starts the stand-in on a free port, with TLS files and trust from the setup stand-in, on a copy of its data.
-		int StartStub()
+		// Starts the stand-in on a free port, on a copy of its data; gives its URL.
+		string StartStub()
 		{
-			int port = Helpers.FreePort(15200);
-			ProcessStartInfo install = new ProcessStartInfo("bash", "../../stubs/install.sh .");
-			install.WorkingDirectory = Helpers.TestBin;
-			install.UseShellExecute = false;
-			install.EnvironmentVariables["EDI_PORT"] = port.ToString();
-			Process.Start(install).WaitForExit();
-			data = Helpers.NewFolder();
-			foreach (string f in Directory.GetFiles(Path.Combine(Helpers.TestBin, "EdiServiceData"), "*", SearchOption.AllDirectories))
-			{
-				string to = data + f.Substring(Path.Combine(Helpers.TestBin, "EdiServiceData").Length + 1);
-				Directory.CreateDirectory(Path.GetDirectoryName(to));
-				File.Copy(f, to);
-			}
-			stub = Process.Start("mono", "\"" + Path.Combine(Helpers.TestBin, "EdiService.exe") + "\" " + port + " " + data);
-			for (int i = 0; i < 50; i++)
-			{
-				try { new TcpClient("localhost", port).Close(); break; }
-				catch (SocketException) { Thread.Sleep(200); }
-			}
-			return port;
+			data = Helpers.CopyOfEdiServiceData();
+			return Helpers.StartEdiService(15200, data, out stub);
 		}
 
 		// Saves the connector's settings through saveParametersToConfig, as the panel's Save does, and reads them back.
@@ -89,8 +70,7 @@ namespace FrontEnd.Tests
 		[Fact]
 		public void OnePassSendsTheOutFilesAndReceivesTheInbox()
 		{
-			int port = StartStub();
-			Settings("https://localhost:" + port + "/EdiWebService/EDIservice.asmx", "demo123");
+			Settings(StartStub(), "demo123");
 			string outFolder = Path.Combine(basePath, "OUT_ORDERS_1001");
 			Directory.CreateDirectory(outFolder);
 			File.WriteAllText(Path.Combine(outFolder, "order.xml"), "<?xml version=\"1.0\"?><Order><OrderNumber>Z/7</OrderNumber></Order>");
@@ -114,15 +94,15 @@ namespace FrontEnd.Tests
 		[Fact]
 		public void RefusedLoginAndUnreachableServiceEndThePassInTheirStates()
 		{
-			int port = StartStub();
-			Settings("https://localhost:" + port + "/EdiWebService/EDIservice.asmx", "wrong");
+			string url = StartStub();
+			Settings(url, "wrong");
 			Assert.Equal(SharedData.stateAuthorizeError, Pass());
 			Assert.False(File.Exists(basePath + "/rel.xml"));
 			thread.Abort();
 
 			stub.Kill();
 			stub.WaitForExit();
-			Settings("https://localhost:" + port + "/EdiWebService/EDIservice.asmx", "demo123");
+			Settings(url, "demo123");
 			Assert.Equal(SharedData.stateCommunicationError, Pass());
 		}
 
