@@ -29,8 +29,11 @@ reg 'SOFTWARE\DalneRix' MELRENEXConnector_basepath "$bin/"
 tls=$HOME/.config/.mono/httplistener
 mkdir -p "$tls"
 if [ ! -f "$tls/localhost.pem" ]; then
-	openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=localhost -addext subjectAltName=DNS:localhost \
-		-keyout "$tls/localhost.key" -out "$tls/localhost.pem" 2>/dev/null
+	# Mono's TLS fails the handshake with a key whose private exponent is shorter in DER than the modulus: made again
+	until [ "$(openssl genrsa 2048 2>/dev/null | tee "$tls/localhost.key" | openssl rsa -text -noout |
+		sed -n '/^privateExponent/,/^prime1/{/^ /p}' | grep -o '[0-9a-f][0-9a-f]' | wc -l)" -ge 256 ]; do :; done
+	openssl req -x509 -key "$tls/localhost.key" -days 3650 -subj /CN=localhost -addext subjectAltName=DNS:localhost \
+		-out "$tls/localhost.pem" 2>/dev/null
 	cert-sync --quiet --user "$tls/localhost.pem" >/dev/null
 fi
 for port in $EDI_PORT $UPDATE_PORT; do
