@@ -36,6 +36,7 @@ namespace FrontEnd.Tests
 		// remoting port), as PanelTests starts it.
 		public ConfigurationTests()
 		{
+			Application.DoEvents(); // an earlier test's quit, as in PanelTests.Answers
 			d = Helpers.NewFolder();
 			basePath = d + "base";
 			Directory.CreateDirectory(basePath);

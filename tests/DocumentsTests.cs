@@ -131,6 +131,7 @@ namespace FrontEnd.Tests
 		{
 			p = panel;
 			df = p.Form;
+			Application.DoEvents(); // an earlier test's quit, as in PanelTests.Answers
 			df.Show();
 			df.fillRelationsList();
 		}

@@ -112,6 +112,9 @@ namespace FrontEnd.Tests
 
 			public Answers(params string[] answers)
 			{
+				// Mono posts Application.Exit's quit to the first window thread; an earlier test's quit would end the
+				// next modal loop there at once
+				Application.DoEvents();
 				this.answers = new Queue<string>(answers);
 				timer.Interval = 200;
 				timer.Tick += Tick;
