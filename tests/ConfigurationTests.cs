@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
-using System.Net.Sockets;
 using System.Reflection;
 using System.ServiceProcess;
-using System.Threading;
 using System.Windows.Forms;
 using FenriRen;
 using ListViewCust;
@@ -168,12 +166,7 @@ namespace FrontEnd.Tests
 		// Lets the window work (its timers, the status thread's labels) until the condition holds.
 		static void WaitFor(Func<bool> condition)
 		{
-			for (int i = 0; i < 240 && !condition(); i++)
-			{
-				Application.DoEvents();
-				Thread.Sleep(250);
-			}
-			Assert.True(condition());
+			Assert.True(Helpers.WaitFor(condition, 60, 250, true));
 		}
 
 		static string Saved(string key, string name)
@@ -293,12 +286,7 @@ namespace FrontEnd.Tests
 			Assert.Equal(d + "base2", Saved(@"\relations", "basePath"));
 			Assert.Equal(d + "in2", Saved(@"\relations\list\1002", "folder"));
 			Assert.Equal(port.ToString(), Saved("", "tcp_portNumber"));
-			WaitFor(delegate
-			{
-				try { new TcpClient("localhost", port).Close(); }
-				catch (SocketException) { return false; }
-				return State() == "Waiting for task";
-			});
+			WaitFor(() => Helpers.Listens(port) && State() == "Waiting for task");
 
 			// Languages: every open window switches to Polish, and the service, told at once, reads it; and back
 			CultureInfo pl = new CultureInfo("pl"), en = new CultureInfo("en-gb");

@@ -90,7 +90,7 @@ namespace FrontEnd.Tests
 				Assert.Equal(0, failed);
 				Form = (DataForm)typeof(ECAppMain).GetField("df", Private).GetValue(App);
 				Label state = (Label)App.Controls.Find("labelActualState", true)[0];
-				for (int i = 0; i < 120 && state.Text != "Waiting for task"; i++) Thread.Sleep(500);
+				Helpers.WaitFor(() => state.Text == "Waiting for task", 60, 500);
 				Assert.Equal("Waiting for task", state.Text);
 				// the panel's status thread has done its part: the documents window alone works on the controls now
 				App.updateControl.Abort();
@@ -144,12 +144,7 @@ namespace FrontEnd.Tests
 		// Pumps the window's messages (the log thread changes the controls through them) until `done`.
 		static void Until(Func<bool> done, int seconds)
 		{
-			for (int i = 0; i < seconds * 10 && !done(); i++)
-			{
-				Application.DoEvents();
-				Thread.Sleep(100);
-			}
-			Assert.True(done());
+			Assert.True(Helpers.WaitFor(done, seconds, 100, true));
 		}
 
 		T Get<T>(string field)

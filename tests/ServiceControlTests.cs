@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.ServiceProcess;
-using System.Threading;
 using TalbeNix;
 using Xunit;
 
@@ -21,8 +20,7 @@ namespace FrontEnd.Tests
 		// getStatus polled as the panel polls it, until it gives what is expected or 30 s have passed.
 		static bool Until(Func<bool> condition)
 		{
-			for (int i = 0; i < 120 && !condition(); i++) Thread.Sleep(250);
-			return condition();
+			return Helpers.WaitFor(condition, 30, 250);
 		}
 
 		[Fact]

@@ -72,14 +72,13 @@ namespace FrontEnd.Tests
 			try
 			{
 				// the first tick comes after 5 s; the starter it starts asks the update service
-				for (int i = 0; i < 60 && !File.Exists(release + "UpdateService.log"); i++) System.Threading.Thread.Sleep(500);
-				Assert.True(File.Exists(release + "UpdateService.log"));
+				Assert.True(Helpers.WaitFor(() => File.Exists(release + "UpdateService.log"), 30, 500));
 			}
 			finally
 			{
 				watchdog.Kill();
 				// the starter ends on its own; until then it keeps the registry's Updater keys that the next tests set
-				for (int i = 0; i < 60 && Helpers.Runs(b + "UpdateStarterForService.exe"); i++) System.Threading.Thread.Sleep(500);
+				Helpers.WaitFor(() => !Helpers.Runs(b + "UpdateStarterForService.exe"), 30, 500);
 				service.Kill();
 			}
 		}

@@ -62,8 +62,7 @@ namespace FrontEnd.Tests
 			thread.IsBackground = true;
 			thread.Start();
 			string[] ends = { SharedData.stateRunning, SharedData.stateAuthorizeError, SharedData.stateCommunicationError, SharedData.stateErrorsOccured };
-			for (int i = 0; i < 600 && Array.IndexOf(ends, SharedData.actualState) < 0; i++)
-				Thread.Sleep(100);
+			Helpers.WaitFor(() => Array.IndexOf(ends, SharedData.actualState) >= 0, 60, 100);
 			return SharedData.actualState;
 		}
 
@@ -135,8 +134,7 @@ namespace FrontEnd.Tests
 			SharedData.scheduler_runningTimeM = m;
 			SharedData.nextRunningTime = SharedData.ZeroDate;
 			SharedData.scheduler_changedSettings = true;
-			for (int i = 0; i < 50 && SharedData.nextRunningTime == SharedData.ZeroDate; i++)
-				Thread.Sleep(100);
+			Helpers.WaitFor(() => SharedData.nextRunningTime != SharedData.ZeroDate, 5, 100);
 			return SharedData.nextRunningTime;
 		}
 	}
