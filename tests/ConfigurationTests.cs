@@ -59,6 +59,7 @@ namespace FrontEnd.Tests
 			int failed = 0;
 			panel = new ECAppMain(ref failed);
 			Assert.Equal(0, failed);
+			IntPtr handle = panel.Handle; // as PanelTests.StartPanel
 			WaitFor(() => State() == "Waiting for task");
 
 			answerer.Interval = 200;
@@ -166,7 +167,7 @@ namespace FrontEnd.Tests
 		// Lets the window work (its timers, the status thread's labels) until the condition holds.
 		static void WaitFor(Func<bool> condition)
 		{
-			Assert.True(Helpers.WaitFor(condition, 60, 250, true));
+			Assert.True(Helpers.WaitFor(condition, 60, 250));
 		}
 
 		static string Saved(string key, string name)

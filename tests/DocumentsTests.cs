@@ -88,6 +88,7 @@ namespace FrontEnd.Tests
 				int failed = 0;
 				App = new ECAppMain(ref failed);
 				Assert.Equal(0, failed);
+				IntPtr handle = App.Handle; // as PanelTests.StartPanel
 				Form = (DataForm)typeof(ECAppMain).GetField("df", Private).GetValue(App);
 				Label state = (Label)App.Controls.Find("labelActualState", true)[0];
 				Helpers.WaitFor(() => state.Text == "Waiting for task", 60, 500);
@@ -144,7 +145,7 @@ namespace FrontEnd.Tests
 		// Pumps the window's messages (the log thread changes the controls through them) until `done`.
 		static void Until(Func<bool> done, int seconds)
 		{
-			Assert.True(Helpers.WaitFor(done, seconds, 100, true));
+			Assert.True(Helpers.WaitFor(done, seconds, 100));
 		}
 
 		T Get<T>(string field)

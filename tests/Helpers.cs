@@ -71,14 +71,13 @@ namespace FrontEnd.Tests
 			}
 		}
 
-		// Waits until `done` holds, at most `seconds`, looking every `step` ms; where `pump` is set, pumps the thread's
-		// window messages meanwhile (the windows' timers and the status thread's changes run through them). Gives whether
-		// it holds.
-		public static bool WaitFor(Func<bool> done, int seconds = 60, int step = 200, bool pump = false)
+		// Waits until `done` holds, at most `seconds`, looking every `step` ms, and pumps the thread's window messages
+		// meanwhile (the windows' timers and the status thread's changes run through them). Gives whether it holds.
+		public static bool WaitFor(Func<bool> done, int seconds = 60, int step = 200)
 		{
 			for (int waited = 0; waited < seconds * 1000 && !done(); waited += step)
 			{
-				if (pump) Application.DoEvents();
+				Application.DoEvents();
 				Thread.Sleep(step);
 			}
 			return done();

@@ -14,8 +14,8 @@ using Xunit;
 
 namespace FrontEnd.Tests
 {
-	// The control panel's main window and its small windows, through their own handlers (the windows are not shown,
-	// so the status thread's updates stay off the X server), against the service run by the service control stand-in.
+	// The control panel's main window and its small windows, through their own handlers (the windows are not shown; the
+	// status thread sets the panel's labels on the panel's thread), against the service run by the service control stand-in.
 	public class PanelTests : IDisposable
 	{
 		const string Key = @"SOFTWARE\DalneRix\MELRENEXConnector2";
@@ -82,6 +82,8 @@ namespace FrontEnd.Tests
 			int failed = 0;
 			panel = new ECAppMain(ref failed);
 			Assert.Equal(0, failed);
+			// the window's handle, which Main makes when it shows the panel: the status thread sets the labels once it exists
+			IntPtr handle = panel.Handle;
 		}
 
 		T Find<T>(Control form, string name) where T : Control
@@ -277,8 +279,8 @@ namespace FrontEnd.Tests
 			Assert.True(panel.updateControl.Join(5000));
 		}
 
-		// The start-up errors: a service that is not installed gives its one message; settings that fail the check give
-		// the error dialog with the reason, and Close there ends the start. Either way the panel is gone.
+		// The start-up errors: a service that is not installed gives its one message; settings that fail the check (here
+		// no EDI address) give the error dialog with the reason, and Close there ends the start. Either way the panel is gone.
 		[Fact]
 		public void StartUpErrorsAreShownAndThePanelCloses()
 		{
@@ -293,7 +295,8 @@ namespace FrontEnd.Tests
 			}
 			Assert.True(panel.IsDisposed);
 
-			Settings("http://localhost:1/EdiWebService/EDIservice.asmx", null, 0, 0);
+			Settings("https://localhost:1/EdiWebService/EDIservice.asmx", null, 0, 0);
+			using (RegistryKey rk = Registry.LocalMachine.OpenSubKey(Key + @"\authorization", true)) rk.DeleteValue("EDIWebServiceURL");
 			using (Answers answers = new Answers("Close"))
 			{
 				panel = new ECAppMain(ref failed);

@@ -859,8 +859,9 @@ namespace FenriRen
 					Thread.CurrentThread.CurrentUICulture = ci;
 					Hashtable status = getStatus();
 					bool licenceError = false;
-					// The labels, the tray icon and df are set on the window's thread once it has one:
-					// Mono's X11 driver is not thread-safe.
+					// The labels, the tray icon and df are set on the window's thread only, so a pass
+					// before the window has its handle (the splash) is skipped: Mono's X11 driver is not
+					// thread-safe.
 					MethodInvoker show = delegate
 					{
 					if(status != null)
@@ -1085,10 +1086,8 @@ namespace FenriRen
 						}
 					}
 					};
-					if(InvokeRequired)
+					if(IsHandleCreated)
 						Invoke(show);
-					else
-						show();
 					if(licenceError)
 						break;
 					if(status != null)

@@ -698,6 +698,7 @@ namespace TalbeNix
             lastRunningTimeWithSuccess = ZeroDate;
             nextRunningTime = ZeroDate;
             tcp_portNumber = default_tcp_portNumber;
+            authorization_EDIWebServiceURL = "";
             timerConfig = new TimerConfig();
         }
 
@@ -723,7 +724,7 @@ namespace TalbeNix
                 reg = Registry.LocalMachine;
                 reg = reg.OpenSubKey("SOFTWARE\\DalneRix\\MELRENEXConnector2");
 
-                getValue(reg, "authorization", "EDIWebServiceURL", ref authorization_EDIWebServiceURL);
+                if (getValue(reg, "authorization", "EDIWebServiceURL", ref tmp)) authorization_EDIWebServiceURL = tmp;
                 if (getNotNeededValue(reg, "authorization", "ID", ref tmp))
                 {
                     authorization_loginID = decodePass(tmp);
