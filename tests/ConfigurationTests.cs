@@ -118,18 +118,7 @@ namespace FrontEnd.Tests
 		// What another process, as the service, reads from the registry now.
 		static string ReadByAnotherProcess(string key, string name)
 		{
-			ProcessStartInfo psi = new ProcessStartInfo("csharp");
-			psi.UseShellExecute = false;
-			psi.RedirectStandardInput = true;
-			psi.RedirectStandardOutput = true;
-			using (Process p = Process.Start(psi))
-			{
-				p.StandardInput.WriteLine("print(Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@\"" + Key + key + "\").GetValue(\"" + name + "\"));");
-				p.StandardInput.Close();
-				string output = p.StandardOutput.ReadToEnd().Trim();
-				p.WaitForExit();
-				return output;
-			}
+			return Helpers.InAnotherProcess("print(Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@\"" + Key + key + "\").GetValue(\"" + name + "\"));");
 		}
 
 		static string Relation(string id, string direction, string type, string description)

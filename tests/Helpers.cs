@@ -55,6 +55,23 @@ namespace FrontEnd.Tests
 			}
 		}
 
+		// Runs C# statements in another process (Mono's csharp shell); gives what they print.
+		public static string InAnotherProcess(string code)
+		{
+			ProcessStartInfo psi = new ProcessStartInfo("csharp");
+			psi.UseShellExecute = false;
+			psi.RedirectStandardInput = true;
+			psi.RedirectStandardOutput = true;
+			using (Process p = Process.Start(psi))
+			{
+				p.StandardInput.WriteLine(code);
+				p.StandardInput.Close();
+				string output = p.StandardOutput.ReadToEnd().Trim();
+				p.WaitForExit();
+				return output;
+			}
+		}
+
 		// The first port from `from` on that nothing listens on (loopback).
 		public static int FreePort(int from)
 		{

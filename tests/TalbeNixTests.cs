@@ -89,8 +89,8 @@ namespace FrontEnd.Tests
 			ClientStart();
 			Helpers.SetValues(Key, "licenceFile", b + "licence.lic", "lastRunningTime", "2024-05-06 07:08:09");
 			// as the installation (004) writes them
-			Helpers.SetValues(Key + @"\logger\mailalerts", "smtpserver", "mail.local", "from", "a@x", "to", "b@x", "level", "WARNING");
-			using (RegistryKey rk = Registry.LocalMachine.CreateSubKey(Key + @"\logger\mailalerts")) rk.SetValue("enabled", true);
+			Helpers.SetValues(Key + @"\logger\mailalerts", "smtpserver", "mail.local", "from", "a@x", "to", "b@x", "level", "WARNING", "login", "ml", "pass", "mp");
+			using (RegistryKey rk = Registry.LocalMachine.CreateSubKey(Key + @"\logger\mailalerts")) { rk.SetValue("enabled", true); rk.SetValue("Auth", true); }
 
 			Assert.True(SharedData.saveParametersToConfig(FormParameters(b), FormRelations(b)));
 
@@ -124,8 +124,9 @@ namespace FrontEnd.Tests
 			Assert.Equal(5020, SharedData.tcp_portNumber);
 			Assert.Equal(90000, SharedData.ServiceTimeout);
 			Assert.Equal(new[] { b + "a", "act", "DEBUG", b + "c", "cli", "ERROR" }, new[] { ECLogger.logger_activityPath, ECLogger.logger_activityFilePrefix, ECLogger.logger_activityLevel, ECLogger.logger_clientPath, ECLogger.logger_clientFilePrefix, ECLogger.logger_clientLevel });
-			Assert.True(ECLogger.logger_mailalerts_enabled);
-			Assert.Equal(new[] { "mail.local", "a@x", "b@x", "WARNING" }, new[] { ECLogger.logger_mailalerts_smtpserver, ECLogger.logger_mailalerts_from, ECLogger.logger_mailalerts_to, ECLogger.logger_mailalerts_level });
+			Assert.True(ECLogger.logger_mailalerts_enabled && ECLogger.logger_mailalerts_Auth);
+			Assert.Equal(new[] { "mail.local", "a@x", "b@x", "WARNING", "ml", "mp" }, new[] { ECLogger.logger_mailalerts_smtpserver, ECLogger.logger_mailalerts_from,
+				ECLogger.logger_mailalerts_to, ECLogger.logger_mailalerts_level, ECLogger.logger_mailalerts_login, ECLogger.logger_mailalerts_pass });
 			Assert.Equal(b + "licence.lic", SharedData.licenceFile);
 			Assert.Equal(new DateTime(2024, 5, 6, 7, 8, 9), SharedData.lastRunningTimeWithSuccess);
 			// credentials are not stored readable
@@ -219,6 +220,9 @@ namespace FrontEnd.Tests
 				Directory.CreateDirectory(d);
 				File.WriteAllText(d + "/error-2000-01-01-10-00.log", "old\n");
 				File.WriteAllText(d + "/" + recent, "recent\n");
+				// older files that are kept: the log goes on in the newest, in whatever order the folder lists them
+				for (int days = 3; days < 7; days++)
+					File.WriteAllText(d + "/error-" + DateTime.Now.AddDays(-days).ToString("yyyy-MM-dd") + "-10-00.log", "older\n");
 			}
 
 			Assert.Null(ECLogger.openErrorsLogFile());

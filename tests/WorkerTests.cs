@@ -57,6 +57,8 @@ namespace FrontEnd.Tests
 		// One exchange pass on the Worker's thread; gives the state it ends in.
 		string Pass()
 		{
+			if (thread != null) thread.Abort();
+			SharedData.actualState = SharedData.stateStarting;
 			SharedData.goWorker = true;
 			thread = new Thread(new ThreadStart(new Worker().startWorker));
 			thread.IsBackground = true;
@@ -88,6 +90,14 @@ namespace FrontEnd.Tests
 			string[,] received = XMLProcessing.getInEntries(Path.Combine(basePath, "IN_INVOIC_1002.xml"), "FV/2024/0001", null);
 			Assert.Contains("<InvoiceNumber>FV/2024/0001</InvoiceNumber>", File.ReadAllText(Path.Combine(basePath, "IN_INVOIC_1002", received[0, 11])));
 			Assert.Contains("<document-status>R</document-status>", File.ReadAllText(data + "demo/mailbox.xml"));
+
+			// the panel, another process, blocks the OUT relation and tells the service: the next pass leaves its file
+			Helpers.InAnotherProcess("Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@\"SOFTWARE\\DalneRix\\MELRENEXConnector2\\relations\\list\\1001\", true).SetValue(\"is_blocked\", true);");
+			SharedData.readParamsService();
+			File.WriteAllText(Path.Combine(outFolder, "order2.xml"), "<Order/>");
+			Assert.Equal(SharedData.stateRunning, Pass());
+			Assert.True(File.Exists(Path.Combine(outFolder, "order2.xml")));
+			Assert.Single(Directory.GetFiles(data + "demo/sent"));
 		}
 
 		[Fact]

@@ -653,6 +653,7 @@ namespace TalbeNix
                                 reg2.SetValue("is_active", "true");
                             else
                                 reg2.SetValue("is_active", "false");
+                            reg2.Close();
                         }
                     }
                     catch
@@ -700,6 +701,7 @@ namespace TalbeNix
                             reg2.SetValue("is_blocked", isBlock);
                             reg2.SetValue("encoding", p_relations[i, 12]);
                             reg2.SetValue("is_active", "true");
+                            reg2.Close();
                         }
                     }
                 }//lock

@@ -806,6 +806,9 @@ namespace TalbeNix
                 if (getNotNeededValue(reg, "logger\\mailalerts", "from", ref tmp)) ECLogger.logger_mailalerts_from = tmp;
                 if (getNotNeededValue(reg, "logger\\mailalerts", "to", ref tmp)) ECLogger.logger_mailalerts_to = tmp;
                 if (getNotNeededValue(reg, "logger\\mailalerts", "level", ref tmp) && ECLogger.logLevels.ContainsKey(tmp)) ECLogger.logger_mailalerts_level = tmp;
+                if (getNotNeededValue(reg, "logger\\mailalerts", "Auth", ref yesno)) ECLogger.logger_mailalerts_Auth = yesno;
+                if (getNotNeededValue(reg, "logger\\mailalerts", "login", ref tmp)) ECLogger.logger_mailalerts_login = tmp;
+                if (getNotNeededValue(reg, "logger\\mailalerts", "pass", ref tmp)) ECLogger.logger_mailalerts_pass = tmp;
 
                 reg.Close();
                 paramsRead = true;

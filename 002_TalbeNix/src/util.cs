@@ -1166,9 +1166,9 @@ namespace TalbeNix
                     if (filePrefix != null && !fi.Name.StartsWith(filePrefix))
                         continue;
                     // Compares the current best full path against the full path of the candidate
-                    // file, so "last" means the greatest path in case-insensitive culture order,
-                    // not the newest file.
-                    if (result == null || String.Compare(result, fileNames[i], true, CultureInfo.CurrentCulture) < 0)
+                    // file, so "last" means the greatest path in case-insensitive culture order
+                    // (the newest where the names carry their date).
+                    if (result == null || String.Compare(result, fi.FullName, true, CultureInfo.CurrentCulture) < 0)
                         result = fi.FullName;
                 }
                 return result;
