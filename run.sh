@@ -51,10 +51,16 @@ case $name in
 			SharedData.saveParametersToConfig(t, new System.Collections.Hashtable());
 			EOF
 		fi
+		# mono-service refuses to start while a lock file is left by a process that died
+		kill -0 "$(cat "$run/$name.lock" 2>/dev/null)" 2>/dev/null || rm -f "$run/$name.lock" "$run/$name.paused"
 		mono-service -l:"$run/$name.lock" -d:"$root/bin" "$exe" "$@" ;;
-	UpdateApplication)  # the watchdog's starter asks the update stand-in, which runs as long as the watchdog
-		mono "$root/bin/UpdateService.exe" "https://localhost:${UPDATE_PORT:-8444}/" "$root/bin/UpdateServiceRelease" "$run/UpdateService.log" & stub=$!
-		trap '[ -z "$xvfb" ] || kill $xvfb; kill $stub' EXIT
+	UpdateApplication)  # the watchdog's starter asks the update stand-in (stubs/UpdateService); stop: kill its pid
+		update_port=${UPDATE_PORT:-8444}
+		if ! (: <>"/dev/tcp/localhost/$update_port") 2>/dev/null; then
+			setsid mono "$root/bin/UpdateService.exe" "https://localhost:$update_port/" "$root/bin/UpdateServiceRelease" \
+				"$run/UpdateService.log" >>"$run/UpdateService.log" 2>&1 </dev/null &
+			echo $! >"$run/UpdateService.pid"; sleep 2
+		fi
 		cd "$root/bin"; mono "$exe" "$@" ;;
 	*)
 		cd "$root/bin"; mono "$exe" "$@" ;;

@@ -43,7 +43,7 @@ namespace FrontEnd.Tests
 		const string EC1 = @"SOFTWARE\DalneRix\MELRENEXConnector", EC2 = @"SOFTWARE\DalneRix\MELRENEXConnector2";
 		const string DefaultURL = "https://www.edi-platform.example/EdiWebService/EDIservice.asmx";
 		// The folder the wizard was started from, as it writes it for the updater.
-		static readonly string ExeFolder = Path.GetDirectoryName(Application.ExecutablePath) + @"\";
+		static readonly string ExeFolder = Path.GetDirectoryName(Application.ExecutablePath) + Path.DirectorySeparatorChar;
 
 		// A machine as the setup leaves it: the updater's group name and no settings of either version.
 		static void NewMachine()

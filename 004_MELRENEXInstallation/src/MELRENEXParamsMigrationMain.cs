@@ -630,7 +630,7 @@ namespace MELRENEXInstallation
 
 				string path = Application.ExecutablePath;
 				path = path.Substring(0,path.LastIndexOf(Path.DirectorySeparatorChar));
-				rg.SetValue(groupName+"_basepath",path + @"\");
+				rg.SetValue(groupName+"_basepath",path + Path.DirectorySeparatorChar);
 				return true;
 			}
 			catch(Exception e)
