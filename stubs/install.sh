@@ -29,9 +29,13 @@ reg 'SOFTWARE\DalneRix' MELRENEXConnector_basepath "$bin/"
 tls=$HOME/.config/.mono/httplistener
 mkdir -p "$tls"
 if [ ! -f "$tls/localhost.pem" ]; then
-	# Mono's TLS fails the handshake with a key whose private exponent is shorter in DER than the modulus: made again
-	until [ "$(openssl genrsa 2048 2>/dev/null | tee "$tls/localhost.key" | openssl rsa -text -noout |
-		sed -n '/^privateExponent/,/^prime1/{/^ /p}' | grep -o '[0-9a-f][0-9a-f]' | wc -l)" -ge 256 ]; do :; done
+	# Mono pads the key's private numbers to 256 bytes (the private exponent) and 128 (exponent1, exponent2 and the
+	# coefficient), and its TLS library then refuses every handshake where that is longer than their DER integer
+	# (as openssl prints it): made again until none is shorter
+	until openssl genrsa 2048 2>/dev/null | tee "$tls/localhost.key" | openssl rsa -text -noout | awk '
+		/^[a-zA-Z]/ { f = $1 } /^ / { n[f] += gsub(/[0-9a-f][0-9a-f]/, "&") }
+		END { exit !(n["privateExponent:"] >= 256 && n["exponent1:"] >= 128 && n["exponent2:"] >= 128 && n["coefficient:"] >= 128) }'
+	do :; done
 	openssl req -x509 -key "$tls/localhost.key" -days 3650 -subj /CN=localhost -addext subjectAltName=DNS:localhost \
 		-out "$tls/localhost.pem" 2>/dev/null
 	cert-sync --quiet --user "$tls/localhost.pem" >/dev/null
