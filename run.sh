@@ -21,15 +21,21 @@ if [ -z "${DISPLAY:-}" ]; then
 	echo "windows on DISPLAY=:$n"
 fi
 trap '[ -z "$xvfb" ] || kill $xvfb' EXIT
+# stand_in NAME PORT ARGS: the stand-in server bin/NAME.exe, in the background and unless something listens on PORT;
+# its output in run/NAME.log, its pid in run/NAME.pid
+stand_in() {
+	local stub=$1 port=$2; shift 2
+	if ! (: <>"/dev/tcp/localhost/$port") 2>/dev/null; then
+		setsid mono "$root/bin/$stub.exe" "$@" >>"$run/$stub.log" 2>&1 </dev/null &
+		echo $! >"$run/$stub.pid"; sleep 2
+	fi
+}
 case $name in
 	MELRENEXConnectorService)
 		# the EDI web service stand-in (stubs/EdiService) on EDI_PORT, with its data in run/edi; stop: kill its pid
 		edi_port=${EDI_PORT:-8443}
 		[ -d "$run/edi" ] || cp -r "$root/bin/EdiServiceData" "$run/edi"
-		if ! (: <>"/dev/tcp/localhost/$edi_port") 2>/dev/null; then
-			setsid mono "$root/bin/EdiService.exe" "$edi_port" "$run/edi" >>"$run/EdiService.log" 2>&1 </dev/null &
-			echo $! >"$run/EdiService.pid"; sleep 2
-		fi
+		stand_in EdiService "$edi_port" "$edi_port" "$run/edi"
 		# a first start writes the connector settings, pointing at the stand-in, as the panel's Save writes them
 		if [ "$(csharp -e 'print(Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\DalneRix\MELRENEXConnector2\authorization")?.GetValue("EDIWebServiceURL") == null)')" = True ]; then
 			csharp -r:"$root/bin/TalbeNix.dll" >/dev/null <<-EOF
@@ -56,11 +62,7 @@ case $name in
 		mono-service -l:"$run/$name.lock" -d:"$root/bin" "$exe" "$@" ;;
 	UpdateApplication)  # the watchdog's starter asks the update stand-in (stubs/UpdateService); stop: kill its pid
 		update_port=${UPDATE_PORT:-8444}
-		if ! (: <>"/dev/tcp/localhost/$update_port") 2>/dev/null; then
-			setsid mono "$root/bin/UpdateService.exe" "https://localhost:$update_port/" "$root/bin/UpdateServiceRelease" \
-				"$run/UpdateService.log" >>"$run/UpdateService.log" 2>&1 </dev/null &
-			echo $! >"$run/UpdateService.pid"; sleep 2
-		fi
+		stand_in UpdateService "$update_port" "https://localhost:$update_port/" "$root/bin/UpdateServiceRelease" "$run/UpdateService.log"
 		cd "$root/bin"; mono "$exe" "$@" ;;
 	*)
 		cd "$root/bin"; mono "$exe" "$@" ;;
