@@ -54,12 +54,7 @@ namespace FrontEnd.Tests
 
 			// unset in the registry, so unset as in a new panel process (another test's stay in the statics)
 			SharedData.authorization_proxy_server = SharedData.authorization_proxy_user = SharedData.authorization_proxy_pass = null;
-			sc.ServiceName = "MELRENEXConnectorService";
-			ECMain.getECMain(sc).ECODservice = sc;
-			int failed = 0;
-			panel = new ECAppMain(ref failed);
-			Assert.Equal(0, failed);
-			IntPtr handle = panel.Handle; // as PanelTests.StartPanel
+			panel = Helpers.StartPanel(sc);
 			WaitFor(() => State() == "Waiting for task");
 
 			answerer.Interval = 200;

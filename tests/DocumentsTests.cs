@@ -83,12 +83,7 @@ namespace FrontEnd.Tests
 				}
 
 				Service = new ServiceController();
-				Service.ServiceName = "MELRENEXConnectorService";
-				ECMain.getECMain(Service).ECODservice = Service;
-				int failed = 0;
-				App = new ECAppMain(ref failed);
-				Assert.Equal(0, failed);
-				IntPtr handle = App.Handle; // as PanelTests.StartPanel
+				App = Helpers.StartPanel(Service);
 				Form = (DataForm)typeof(ECAppMain).GetField("df", Private).GetValue(App);
 				Label state = (Label)App.Controls.Find("labelActualState", true)[0];
 				Helpers.WaitFor(() => state.Text == "Waiting for task", 60, 500);

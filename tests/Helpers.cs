@@ -3,10 +3,13 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.ServiceProcess;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using FenriRen;
 using Microsoft.Win32;
+using TalbeNix;
 using Xunit;
 
 // The parts keep their state in statics and share one registry per run: tests run one at a time.
@@ -53,6 +56,20 @@ namespace FrontEnd.Tests
 				if (!p.WaitForExit(timeoutMs)) { p.Kill(); throw new TimeoutException(exe); }
 				return output;
 			}
+		}
+
+		// The panel as Main builds it; it starts the installed service through the service control stand-in, here
+		// `service`. ECMain is one per process: an instance made by another test gets the controller the panel gives it.
+		public static ECAppMain StartPanel(ServiceController service)
+		{
+			service.ServiceName = "MELRENEXConnectorService";
+			ECMain.getECMain(service).ECODservice = service;
+			int failed = 0;
+			ECAppMain panel = new ECAppMain(ref failed);
+			Assert.Equal(0, failed);
+			// the window's handle, which Main makes when it shows the panel: the status thread sets the labels once it exists
+			IntPtr handle = panel.Handle;
+			return panel;
 		}
 
 		// Runs C# statements in another process (Mono's csharp shell); gives what they print.

@@ -72,18 +72,10 @@ namespace FrontEnd.Tests
 			return Helpers.StartEdiService(15700, ediData, out edi);
 		}
 
-		// The panel as Main builds it; it starts the installed service through the service control stand-in.
 		void StartPanel()
 		{
-			// ECMain is one per process: an instance made by another test gets the controller the panel gives it
 			sc = new ServiceController();
-			sc.ServiceName = "MELRENEXConnectorService";
-			ECMain.getECMain(sc).ECODservice = sc;
-			int failed = 0;
-			panel = new ECAppMain(ref failed);
-			Assert.Equal(0, failed);
-			// the window's handle, which Main makes when it shows the panel: the status thread sets the labels once it exists
-			IntPtr handle = panel.Handle;
+			panel = Helpers.StartPanel(sc);
 		}
 
 		T Find<T>(Control form, string name) where T : Control
