@@ -107,7 +107,6 @@ namespace FrontEnd.Tests
 			Settings(url, "wrong");
 			Assert.Equal(SharedData.stateAuthorizeError, Pass());
 			Assert.False(File.Exists(basePath + "/rel.xml"));
-			thread.Abort();
 
 			stub.Kill();
 			stub.WaitForExit();
