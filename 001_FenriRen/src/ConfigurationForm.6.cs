@@ -228,7 +228,7 @@ namespace FenriRen
 					for (int i = 0; i < listViewRelations.Items.Count; i++)
 					{
 						ListViewItem Line = listViewRelations.Items[i];
-						if (Line.Selected == false)
+						if (Line.Selected == false && actualRelation != null)
 						{							
 							// An OUT relation may not share its folder with any other relation.
 							if (actualRelation["Direction"].Equals("OUT"))
@@ -377,7 +377,7 @@ namespace FenriRen
 			bool start = true;
 			strNameOfRel = "";
 			// Row 0 is skipped; relation rows start at 1.
-			for (int i = 1; i < relationsList.Length / 12; i++)
+			for (int i = 1; i < relationsList.GetLength(0); i++)
 			{
 				// The folder match here is exact and case-sensitive, unlike the checks on the
 				// form.
@@ -444,7 +444,7 @@ namespace FenriRen
 					for (int i = 0; i < listViewRelations.Items.Count; i++)
 					{
 						ListViewItem Line = listViewRelations.Items[i];
-						if (Line.Selected == false)
+						if (Line.Selected == false && actualRelation != null)
 						{
 							if (actualRelation["Direction"].Equals("OUT"))
 							{
