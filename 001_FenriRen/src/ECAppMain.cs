@@ -250,6 +250,7 @@ namespace FenriRen
 			{
 				MessageBox.Show(rm.GetString(Name + ".messageBoxDesc3"), rm.GetString(Name + ".messageBox3").Replace("$productname$",System.Windows.Forms.Application.ProductName),
 					MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+				retIntVal = 1;
 				exitflag = true;
 				if(MELRENEXNotifyIcon != null)
 					MELRENEXNotifyIcon.Visible = false;
