@@ -192,7 +192,7 @@ namespace TalbeNix
 					recflag = false;
 					retry = 0;
 					
-					return true;
+					return result;
 				}
 				else
 				{
@@ -272,7 +272,7 @@ namespace TalbeNix
 					recflag = false;
 					retry = 0;
 					
-					return true;
+					return result;
 				}
 				else
 				{
@@ -350,7 +350,7 @@ namespace TalbeNix
 					recflag = false;
 					retry = 0;
 					
-					return true;
+					return result;
 				}
 				else
 				{
@@ -428,7 +428,7 @@ namespace TalbeNix
 					recflag = false;
 					retry = 0;
 					
-					return true;
+					return result;
 				}
 				else
 				{
