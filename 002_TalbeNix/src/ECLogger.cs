@@ -908,7 +908,7 @@ namespace TalbeNix
         string message = null;
         string date = DateTime.Now.ToString("yyy-MM-dd HH:mm:ss.fff", DateTimeFormatInfo.InvariantInfo);
   
-        if ( isActivityLogOpened && (int)logLevels[level] <= (int)logLevels[logger_activityLevel] )
+        if ( isActivityLogOpened && logLevels[level] != null && (int)logLevels[level] <= (int)logLevels[logger_activityLevel] )
         {
           archiveActivitiesLogFile();
           try
