@@ -502,9 +502,9 @@ namespace TalbeNix
             }
 
             // If runningMode was never read successfully and no earlier value exists,
-            // scheduler_runningMode is null here and this call throws; a rejected mode keeps the
-            // previously loaded value.
-            if (scheduler_runningMode.Equals("timer"))
+            // scheduler_runningMode is null here and the timer settings are skipped; a rejected mode
+            // keeps the previously loaded value.
+            if ("timer".Equals(scheduler_runningMode))
             {
                 //2011-05-09 otrzymane dane z nowego portalu - czyli Custom
 
@@ -570,7 +570,7 @@ namespace TalbeNix
             {
                 scheduler_runningTimeM = value_;
             }
-            if (scheduler_runningMode.Equals("interval") && scheduler_runningTimeH == 0 && scheduler_runningTimeM == 0)
+            if ("interval".Equals(scheduler_runningMode) && scheduler_runningTimeH == 0 && scheduler_runningTimeM == 0)
             {
                 scheduler_runningTimeM = 1;
             }
