@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Security;
 using System.Xml;
 using System.Xml.Xsl;
 using System.Xml.XPath;
@@ -71,20 +72,20 @@ namespace TalbeNix
 		{
 			string result;
 			result = "<Report-Item><ItemNumber>1</ItemNumber><ItemDate>" + DateTime.Now.ToShortDateString() + "</ItemDate>";
-			result += "<DocumentReceiverILN>" + DocumentReceiverILN + "</DocumentReceiverILN>";
-			result += "<DocumentType>" + DocumentType + "</DocumentType>";
-			result += "<DocumentVersion>" + DocumentVersion + "</DocumentVersion>";
-			result += "<DocumentStandard>" + DocumentStandard + "</DocumentStandard>";
-			result += "<DocumentTest>" + DocumentTest + "</DocumentTest>";
-			result += "<DocumentNumber>" + DocumentNumber + "</DocumentNumber>";
-			result += "<DocumentDate>" + DocumentDate + "</DocumentDate>";
-			result += "<Item-Status><Type>" + Type + "</Type><State>" + State + "</State><Code>" + Code + "</Code>";
+			result += "<DocumentReceiverILN>" + SecurityElement.Escape(DocumentReceiverILN) + "</DocumentReceiverILN>";
+			result += "<DocumentType>" + SecurityElement.Escape(DocumentType) + "</DocumentType>";
+			result += "<DocumentVersion>" + SecurityElement.Escape(DocumentVersion) + "</DocumentVersion>";
+			result += "<DocumentStandard>" + SecurityElement.Escape(DocumentStandard) + "</DocumentStandard>";
+			result += "<DocumentTest>" + SecurityElement.Escape(DocumentTest) + "</DocumentTest>";
+			result += "<DocumentNumber>" + SecurityElement.Escape(DocumentNumber) + "</DocumentNumber>";
+			result += "<DocumentDate>" + SecurityElement.Escape(DocumentDate) + "</DocumentDate>";
+			result += "<Item-Status><Type>" + SecurityElement.Escape(Type) + "</Type><State>" + SecurityElement.Escape(State) + "</State><Code>" + SecurityElement.Escape(Code) + "</Code>";
 			// Description goes in CDATA so its text is kept as written.
-			result += "<Description><![CDATA[" + Description + "]]></Description></Item-Status>";
-			result += "<SubmissionDate>" + SubmissionDate + "</SubmissionDate>";
-			result += "<SubmissionHandle>" + SubmissionHandle + "</SubmissionHandle>";
-			result += "<TrackingGUID>" + TrackingGUID + "</TrackingGUID>";
-			result += "<ControlNumber>" + ControlNumber + "</ControlNumber></Report-Item>";
+			result += "<Description><![CDATA[" + (Description == null ? null : Description.Replace("]]>", "]]]]><![CDATA[>")) + "]]></Description></Item-Status>";
+			result += "<SubmissionDate>" + SecurityElement.Escape(SubmissionDate) + "</SubmissionDate>";
+			result += "<SubmissionHandle>" + SecurityElement.Escape(SubmissionHandle) + "</SubmissionHandle>";
+			result += "<TrackingGUID>" + SecurityElement.Escape(TrackingGUID) + "</TrackingGUID>";
+			result += "<ControlNumber>" + SecurityElement.Escape(ControlNumber) + "</ControlNumber></Report-Item>";
 			return result;
 		}
 
@@ -185,7 +186,10 @@ namespace TalbeNix
 					File.Copy(filepath + ".tmp", filepath + ".xml",true);
 					File.Delete(filepath + ".tmp");
 				}
-				catch(Exception){}
+				catch(Exception e)
+				{
+					ECLogger.logActivities("ERROR","StatusItem.mergeStatuses","ECLogger.Activities.Error.Statuses1", new string[] { path, e.Message, e.StackTrace });
+				}
 			}
 		}
 
@@ -233,13 +237,14 @@ namespace TalbeNix
 			doc = new XmlDocument();
 			try
 			{
-				// A missing or unreadable file leaves the document empty, so the list comes back
-				// empty and the first merge starts a new report.
+				// A missing file leaves the document empty, so the list comes back empty and the
+				// first merge starts a new report; an existing file that cannot be read gives false.
 				doc.Load(path + file_name + ".xml");
 			}
 			catch(Exception)
 			{
 				Console.WriteLine();
+				if(File.Exists(path + file_name + ".xml")) return false;
 			}
 			if(doc != null)
 			{

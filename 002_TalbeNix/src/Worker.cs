@@ -287,8 +287,8 @@ namespace TalbeNix
 			{
 				ArrayList stats;
 				string statsName;
-				StatusItem.loadFile(SharedData.relations_basePath + @"\", out stats, out statsName);
-				StatusItem.mergeStatuses(SharedData.relations_basePath + @"\", stats, tab, statsName);
+				if (StatusItem.loadFile(SharedData.relations_basePath + @"\", out stats, out statsName))
+					StatusItem.mergeStatuses(SharedData.relations_basePath + @"\", stats, tab, statsName);
 			}
 		}
 
