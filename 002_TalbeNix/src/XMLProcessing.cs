@@ -1920,6 +1920,18 @@ namespace TalbeNix
 		}
 
 		/// <summary>
+		/// Returns value as an XPath string literal that matches the text exactly.
+		/// </summary>
+		private static string xpathLiteral(string value)
+		{
+			if(value.IndexOf("'")<0)
+				return "'"+value+"'";
+			if(value.IndexOf("\"")<0)
+				return "\""+value+"\"";
+			return "concat('"+value.Replace("'", "',\"'\",'")+"')";
+		}
+
+		/// <summary>
 		/// The table for display uses row 0 as a header slot and puts relations from row 1 onward,
 		/// with the fields taken from SharedData. On failure it returns a 1x1 table that holds a
 		/// localized message instead of data.
@@ -2089,9 +2101,9 @@ namespace TalbeNix
 					{
 						string parameters = "";
 						if(document_nr!=null && document_nr.Length>0)
-							parameters=parameters+"[document-number='"+document_nr+"']";
+							parameters=parameters+"[document-number="+xpathLiteral(document_nr)+"]";
 						else if(document_date!=null && document_date.Length>0)
-							parameters=parameters+"[starts-with(document-date, \""+document_date+"\")]";
+							parameters=parameters+"[starts-with(document-date, "+xpathLiteral(document_date)+")]";
 						XmlNodeList items = xmlDoc.SelectNodes("/document-status-response/document-status-item"+parameters);
 						parameters=null;
 						lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getOutEntries", "ECLogger.Client.log.XMLProcessing17", new string[] {items.Count.ToString()}); }
@@ -2188,9 +2200,9 @@ namespace TalbeNix
 					{
 						string parameters = "";
 						if(document_nr!=null && document_nr.Length>0)
-							parameters=parameters+"[document-number='"+document_nr+"']";
+							parameters=parameters+"[document-number="+xpathLiteral(document_nr)+"]";
 						else if(document_date!=null && document_date.Length>0)
-							parameters=parameters+"[document-date='"+document_date+"']";
+							parameters=parameters+"[document-date="+xpathLiteral(document_date)+"]";
 						XmlNodeList items = xmlDoc.SelectNodes("/mailbox-response/document-info"+parameters);
 						lock(typeof(ECLogger)) { ECLogger.logClient("DEBUG", "XMLProcessing.getInEntries", "ECLogger.Client.log.XMLProcessing17", new string[] {items.Count.ToString()}); }
 						if(items.Count==0) return null;	
