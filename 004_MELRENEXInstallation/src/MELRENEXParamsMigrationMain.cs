@@ -305,6 +305,7 @@ namespace MELRENEXInstallation
 		{
 			// The first click performs the migration and switches to the summary; a second click,
 			// when groupBox1 is hidden, closes the form.
+			bool closing = !groupBox1.Visible;
 			if(groupBox1.Visible)
 			{
 				if(isEC2)
@@ -381,7 +382,7 @@ namespace MELRENEXInstallation
 				this.Close();
 			}
 			//apdejt aplikacji
-			if(parammg.Length>1)
+			if(closing && parammg.Length>1)
 				if(parammg[1].Equals("APP"))
 				{
 					string path2 = Application.ExecutablePath;
