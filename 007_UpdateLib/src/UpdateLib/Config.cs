@@ -50,9 +50,10 @@ namespace UpdateLib {
         }
 
         public string ExecNameAlt {
-            // rk is set only by ReadConfig or WriteConfig in registry mode, so this getter needs
-            // one of those to have run first.
+            // rk is set only by ReadConfig or WriteConfig in registry mode; until one of those has
+            // run, this getter returns the stored field.
             get {
+                if (rk == null) return execnamealt;
                 // A missing value is created empty, so the next read finds it and returns an empty
                 // string.
                 if (rk.GetValue("ExecNameAlt")!=null)
