@@ -27,7 +27,7 @@ namespace UpdateLib
         }
 
         public InfoDescriptor()
-            : this("info.xml", 0)
+            : this("", 0)
         {
 
         }
