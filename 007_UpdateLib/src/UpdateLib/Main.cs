@@ -206,7 +206,7 @@ namespace UpdateLib
 
             if( this.descript.DeSerialize())
             {
-                try{if( File.Exists( baseDir + "Deploy.xml")) File.Delete( baseDir + "Deploy.xml");}catch{}
+                try{if( File.Exists( baseDir + "Deploy.xml")) File.Delete( baseDir + "Deploy.xml");}catch( Exception e){ throw new Exception("Nie mozna usunac pliku Deploy.xml: " + e.Message, e);}
                 this.RequestGo();
             }
             else
