@@ -145,9 +145,8 @@ namespace UpdaterForUpdater {
 	            try
 	            {
                             string[] retdirs = logFileName.Split(new char[] { '\\' });
-                            // Creates the second-to-last path segment ("updater_log") relative to
-                            // the current working directory, not relative to logPath.
-                            if (retdirs.Length > 1) Directory.CreateDirectory(retdirs[retdirs.Length - 2]);
+                            // Creates the folder that holds the log file, under logPath.
+                            if (retdirs.Length > 1) Directory.CreateDirectory(Path.GetDirectoryName(fName));
 
                             FileStream fs;
                             // Append keeps entries from earlier runs on the same day, and Create
@@ -786,12 +785,15 @@ namespace UpdaterForUpdater {
     // class to do some file operations
     public class AppOperations
     {
-        /// <summary>
-        /// loger is never assigned in this class and ts is never set, so ts stays TimeSpan.Zero in
-        /// the waits below.
-        /// </summary>
         Loger loger;
         TimeSpan ts;
+
+        public AppOperations(Loger l)
+        {
+            loger = l;
+            ts = new TimeSpan(0,0,15);
+        }
+
         public void ApplicationStop(string filename, VersionInfo vi)
         {
             try
@@ -906,8 +908,7 @@ namespace UpdaterForUpdater {
                         {
                             service.Stop();
 
-                            // With ts at zero, the wait times out immediately unless the service
-                            // has already stopped.
+                            // Waits at most 15 seconds for the service to report that it has stopped.
                             service.WaitForStatus(ServiceControllerStatus.Stopped, ts);
 
                             CheckIfFree(fileexecname);
