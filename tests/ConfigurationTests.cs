@@ -325,6 +325,11 @@ namespace FrontEnd.Tests
 				Call(cf, "buttonRelationsSet_Click", null, EventArgs.Empty);
 				Assert.Contains(rm.GetString("ConfigurationForm.message1.text"), boxes[4]);
 				Assert.Equal(out1, Row(0).SubItems[1].Text);
+				// with no relation selected, "Set" changes no relation
+				Control<ListViewCust.ListViewCust>("listViewRelations").SelectedItems.Clear();
+				Control<TextBox>("textBoxRelationsFolder").Text = in3;
+				Call(cf, "buttonRelationsSet_Click", null, EventArgs.Empty);
+				Assert.Equal(out1, Row(0).SubItems[1].Text);
 
 				// the base folder: no relation's folder, no log folder
 				Assert.False((bool)Call(cf, "CheckBasePath", in2.ToUpper()));

@@ -98,6 +98,18 @@ namespace FrontEnd.Tests
 			Assert.Equal(SharedData.stateRunning, Pass());
 			Assert.True(File.Exists(Path.Combine(outFolder, "order2.xml")));
 			Assert.Single(Directory.GetFiles(data + "demo/sent"));
+
+			// unblocked, an order whose number holds an apostrophe and an ampersand: the list finds it, the day's report keeps both orders
+			Helpers.InAnotherProcess("Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@\"SOFTWARE\\DalneRix\\MELRENEXConnector2\\relations\\list\\1001\", true).SetValue(\"is_blocked\", false);");
+			SharedData.readParamsService();
+			Helpers.SetValues(@"SOFTWARE\DalneRix\MELRENEXConnector2", "GenerateStats", "1");
+			File.WriteAllText(Path.Combine(outFolder, "order2.xml"), "<Order><OrderNumber>O'R&amp;7</OrderNumber></Order>");
+			Assert.Equal(SharedData.stateRunning, Pass());
+			Assert.NotNull(XMLProcessing.getOutEntries(Path.Combine(basePath, "OUT_ORDERS_1001.xml"), "O'R&7", null));
+			ArrayList stats;
+			string statsName;
+			Assert.True(StatusItem.loadFile(basePath + "/", out stats, out statsName));
+			Assert.Equal(2, stats.Count);
 		}
 
 		[Fact]

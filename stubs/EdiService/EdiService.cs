@@ -293,7 +293,7 @@ namespace EdiService
 			return id;
 		}
 
-		// The document's number and date: from an XML element named ...Number / ...Date, or an EDIFACT BGM and DTM+137.
+		// The document's number and date: the text of an XML element named ...Number / ...Date, or an EDIFACT BGM and DTM+137.
 		static string[] DocumentNumberAndDate(string content)
 		{
 			Match number = Regex.Match(content, @"<\w*Number>\s*([^<]+?)\s*</");
@@ -302,7 +302,7 @@ namespace EdiService
 				number = Regex.Match(content, @"BGM\+[^+']*\+([^+':]+)");
 			if (!date.Success)
 				date = Regex.Match(content, @"DTM\+137:([^:']+)");
-			return new string[] { number.Success ? number.Groups[1].Value : "", date.Success ? date.Groups[1].Value : "" };
+			return new string[] { number.Success ? WebUtility.HtmlDecode(number.Groups[1].Value) : "", date.Success ? WebUtility.HtmlDecode(date.Groups[1].Value) : "" };
 		}
 
 		static int Number(string s, int empty)
