@@ -20,7 +20,7 @@ namespace FrontEnd.Tests
 			Registry.LocalMachine.DeleteSubKeyTree(Key, false);
 		}
 
-		// What the configuration form hands to setParams (ConfigurationForm.3.cs saveParams): no thread_priority.
+		// What the configuration form hands to setParams (ConfigurationForm.SaveParams.cs): no thread_priority.
 		static Hashtable FormParameters(string basePath)
 		{
 			Hashtable t = new Hashtable();
