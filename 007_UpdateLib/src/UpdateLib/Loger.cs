@@ -116,18 +116,18 @@ namespace UpdateLib
       // folder just above the file is created.
       if (whereToLog == 1 || whereToLog == 3)
       {
-        string str = this.logPath + this.logFileName;
+        string fileName = this.logPath + this.logFileName;
         // File failures are swallowed, so logging never throws to the caller.
         try
         {
-          string[] strArray = this.logFileName.Split('\\');
-          if (strArray.Length > 1)
-            Directory.CreateDirectory(this.BasePath + strArray[strArray.Length - 2]);
+          string[] dirs = this.logFileName.Split('\\');
+          if (dirs.Length > 1)
+            Directory.CreateDirectory(this.BasePath + dirs[dirs.Length - 2]);
           FileStream fileStream;
-          if (File.Exists(str))
-            fileStream = new FileStream(str, FileMode.Append);
+          if (File.Exists(fileName))
+            fileStream = new FileStream(fileName, FileMode.Append);
           else
-            fileStream = new FileStream(str, FileMode.Create);
+            fileStream = new FileStream(fileName, FileMode.Create);
           StreamWriter streamWriter = new StreamWriter(fileStream);
           streamWriter.WriteLine(logStruct.ToString());
           streamWriter.Close();
@@ -194,10 +194,10 @@ namespace UpdateLib
     {
       if (logName == "")
         throw new ConfigurationException("Logger filename is empty in configuration file");
-      string[] strArray = logName.Split('.');
-      if (strArray.Length != 2)
+      string[] nameAndExtension = logName.Split('.');
+      if (nameAndExtension.Length != 2)
         throw new ConfigurationException("In logger filename in configuration file there isn't one dot");
-      return strArray[0] + "_" + DateTime.Now.Date.Year.ToString() + "_" + DateTime.Now.Date.Month.ToString() + "_" + DateTime.Now.Date.Day.ToString() + "." + strArray[1];
+      return nameAndExtension[0] + "_" + DateTime.Now.Date.Year.ToString() + "_" + DateTime.Now.Date.Month.ToString() + "_" + DateTime.Now.Date.Day.ToString() + "." + nameAndExtension[1];
     }
 
     /// <summary>
