@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# ./run.sh NAME [args]: starts one program of bin/ as a user starts it, in the run environment of PLAN.md:
+# ./run.sh NAME [args]: starts one program of bin/ as a user starts it, in this run environment:
 # MONO_IOMAP=all, Mono's registry and HOME under run/, the caller's DISPLAY or an Xvfb started here.
 set -eu
 root=$(cd "$(dirname "$0")" && pwd)
