@@ -68,6 +68,13 @@ namespace FrontEnd.Tests
 			return SharedData.actualState;
 		}
 
+		// The panel, another process, sets the OUT relation's blocked flag and tells the service.
+		static void Blocked(bool blocked)
+		{
+			Helpers.InAnotherProcess("Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@\"SOFTWARE\\DalneRix\\MELRENEXConnector2\\relations\\list\\1001\", true).SetValue(\"is_blocked\", " + (blocked ? "true" : "false") + ");");
+			SharedData.readParamsService();
+		}
+
 		[Fact]
 		public void OnePassSendsTheOutFilesAndReceivesTheInbox()
 		{
@@ -92,16 +99,14 @@ namespace FrontEnd.Tests
 			Assert.Contains("<document-status>R</document-status>", File.ReadAllText(data + "demo/mailbox.xml"));
 
 			// the panel, another process, blocks the OUT relation and tells the service: the next pass leaves its file
-			Helpers.InAnotherProcess("Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@\"SOFTWARE\\DalneRix\\MELRENEXConnector2\\relations\\list\\1001\", true).SetValue(\"is_blocked\", true);");
-			SharedData.readParamsService();
+			Blocked(true);
 			File.WriteAllText(Path.Combine(outFolder, "order2.xml"), "<Order/>");
 			Assert.Equal(SharedData.stateRunning, Pass());
 			Assert.True(File.Exists(Path.Combine(outFolder, "order2.xml")));
 			Assert.Single(Directory.GetFiles(data + "demo/sent"));
 
 			// unblocked, an order whose number holds an apostrophe and an ampersand: the list finds it, the day's report keeps both orders
-			Helpers.InAnotherProcess("Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@\"SOFTWARE\\DalneRix\\MELRENEXConnector2\\relations\\list\\1001\", true).SetValue(\"is_blocked\", false);");
-			SharedData.readParamsService();
+			Blocked(false);
 			Helpers.SetValues(@"SOFTWARE\DalneRix\MELRENEXConnector2", "GenerateStats", "1");
 			File.WriteAllText(Path.Combine(outFolder, "order2.xml"), "<Order><OrderNumber>O'R&amp;7</OrderNumber></Order>");
 			Assert.Equal(SharedData.stateRunning, Pass());
