@@ -13,8 +13,8 @@ namespace TalbeNix
 	public partial class ECMain
 	{
 		/// <summary>
-		/// Starter thread runs Worker.starterThread; it is started after workerThread, and
-		/// starterThreadControl creates a Worker itself if none exists yet.
+		/// Starter thread runs Worker.starterThread; startWorker creates the one Worker that both
+		/// threads run, before it starts them.
 		/// </summary>
 		private Thread starterThread = null;
 		private Thread workerThread = null;
@@ -319,6 +319,7 @@ namespace TalbeNix
 				lock (typeof(ECLogger))
 					ECLogger.logErrors("DEBUG", "ECMain.startWorker", "ECLogger.Error.log.ECMain2", null);
 				try{
+					worker = new Worker();
 					workerThread = new Thread(new ThreadStart(workerThreadControl));
 					workerThread.Name = "Worker";
 					workerThread.Start();
@@ -450,21 +451,19 @@ namespace TalbeNix
 		}
 
 		/// <summary>
-		/// Creates new instance of Worker and starts him
+		/// Starts the Worker's exchange loop
 		/// </summary>
 		private void workerThreadControl()
 		{
-			worker = new Worker();
+			if (worker == null) worker = new Worker();
 			worker.startWorker();
 		}
 
 		/// <summary>
-		/// Creates new instance of Worker and starts starterThread of Worker
+		/// Starts starterThread of the Worker
 		/// </summary>
 		private void starterThreadControl()
 		{
-			// Either thread may create the Worker first; this check keeps a second one from being
-			// built when the starter runs later.
 			if (worker == null) worker = new Worker();
 			worker.starterThread();
 		}
